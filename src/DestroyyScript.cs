@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DestroyyScript : MonoBehaviour {
+
+public void OnTriggerEnter ()
+{
+Destroy(this.gameObject);
+}
+}

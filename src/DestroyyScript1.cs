@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DestroyyScript1 : MonoBehaviour {
+
+public void OnTriggerEnter ()
+{
+foreach (Transform tran in transform)
+{
+tran.gameObject.active = true;
+tran.parent = null;
+tran.GetComponent<Rigidbody>().AddTorque(Random.Range(0 , 90) * Vector3.forward , ForceMode.Impulse);
+}
+
+Destroy(this.gameObject);
+}
+}

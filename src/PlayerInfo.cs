@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayerInfo{
+	
+	public string username;
+	public NetworkPlayer player;
+	
+}

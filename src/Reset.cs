@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Reset : MonoBehaviour {
+	// Update is called once per frame
+	void Update () {
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public enum RotationAxes
+{
+	MouseXAndY = 0,
+	MouseX = 1,
+	MouseY = 2
+}

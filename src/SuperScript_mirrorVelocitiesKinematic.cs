@@ -1,0 +1,67 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class SuperScript_mirrorVelocitiesKinematic : MonoBehaviour
+{
+    public Transform postacRoot;
+
+    public virtual void Start()
+    {
+        var i = UnityRuntimeServices.GetEnumerator(postacRoot);
+        while (i.MoveNext())
+        {
+            var t = i.Current;
+            UnityRuntimeServices.Invoke(((Component) t).gameObject, "AddComponent",
+                new object[] {typeof (SaveVelocitiesKinematic)}, typeof (MonoBehaviour));
+        }
+    }
+
+    public virtual void Update()
+    {
+        if (Input.GetKeyDown("t"))
+        {
+            print("save");
+            StartSaving();
+        }
+
+        if (Input.GetKeyDown("y")) StopSaving();
+
+        if (Input.GetKeyDown("u")) StartRestoring();
+    }
+
+    public virtual void StartSaving()
+    {
+        var i = UnityRuntimeServices.GetEnumerator(postacRoot);
+        while (i.MoveNext())
+        {
+            var t = i.Current;
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(t, "GetComponent", new object[] {typeof (SaveVelocitiesKinematic)}),
+                "StartSaving", new object[0], typeof (MonoBehaviour));
+        }
+    }
+
+    public virtual void StopSaving()
+    {
+        var i = UnityRuntimeServices.GetEnumerator(postacRoot);
+        while (i.MoveNext())
+        {
+            var t = i.Current;
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(t, "GetComponent", new object[] {typeof (SaveVelocitiesKinematic)}),
+                "StopSaving", new object[0], typeof (MonoBehaviour));
+        }
+    }
+
+    public virtual void StartRestoring()
+    {
+        var i = UnityRuntimeServices.GetEnumerator(postacRoot);
+        while (i.MoveNext())
+        {
+            var t = i.Current;
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(t, "GetComponent", new object[] {typeof (SaveVelocitiesKinematic)}),
+                "StartRestoring", new object[0], typeof (MonoBehaviour));
+        }
+    }
+}

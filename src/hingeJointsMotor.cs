@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class hingeJointsMotor : MonoBehaviour {
+
+	public void Update () {
+	}
+}
