@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [Serializable]
-public class Contact : MonoBehaviour
+public class Contact : ImpactScript
 {
     public bool touching;
 

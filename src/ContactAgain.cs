@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class ContactAgain : MonoBehaviour
+public class ContactAgain : ImpactScript
 {
     public bool touching;           //am I touching something?
     private bool impactHits = true; //impacts on/off

@@ -34,7 +34,7 @@ public class HelperByAddingForces : MonoBehaviour
         lr = (LineRenderer) GetComponent(typeof (LineRenderer));
         for (var index = 0; index < feet.Length; index++)
         {
-            feet[index].gameObject.AddComponent("ContactChecker");
+            feet[index].gameObject.AddComponent("ContactCheckers");
         }
     }
 
@@ -98,7 +98,7 @@ public class HelperByAddingForces : MonoBehaviour
         var flag = false;
         for (var index = 0; index < feet.Length; index++)
         {
-            if (((ContactChecker) feet[index].GetComponent(typeof (ContactChecker))).touching) flag = true;
+            if (((ContactCheckers) feet[index].GetComponent(typeof (ContactCheckers))).touching) flag = true;
         }
 
         return flag;

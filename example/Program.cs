@@ -1,0 +1,71 @@
+// The host's part of a short run: builds a level as a scene file would hold it, from the real scripts,
+// holds a few keys for some frames and prints the player's pose.
+using System;
+using UnityEngine;
+
+static class Program
+{
+    static GameObject Part(string name, Transform parent, Vector3 position, Vector3 size)
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent;
+        go.transform.position = position;
+        go.transform.localScale = size;
+        go.AddComponent(typeof(BoxCollider));
+        go.AddComponent(typeof(Rigidbody));
+        go.AddComponent(typeof(Contact));
+        return go;
+    }
+
+    static void Level()
+    {
+        var floor = new GameObject("Floor");
+        floor.transform.position = new Vector3(0, -0.5f, 0);
+        floor.transform.localScale = new Vector3(200, 1, 10);
+        floor.AddComponent(typeof(BoxCollider));
+
+        var player = new GameObject("Ragdoll");
+        Transform root = player.transform;
+        GameObject torso = Part("torso", root, new Vector3(0, 2.2f, 0), new Vector3(0.8f, 1.2f, 0.4f));
+        Part("head", root, new Vector3(0, 3.1f, 0), new Vector3(0.5f, 0.5f, 0.5f));
+        Part("arm_left", root, new Vector3(-0.7f, 2.3f, 0), new Vector3(0.3f, 1f, 0.3f));
+        Part("arm_right", root, new Vector3(0.7f, 2.3f, 0), new Vector3(0.3f, 1f, 0.3f));
+        Part("leg_left", root, new Vector3(-0.25f, 0.8f, 0), new Vector3(0.3f, 1.6f, 0.3f));
+        Part("leg_right", root, new Vector3(0.25f, 0.8f, 0), new Vector3(0.3f, 1.6f, 0.3f));
+        var steering = (Cube2dRagDollPC)player.AddComponent(typeof(Cube2dRagDollPC));
+        steering.movingPart = torso.rigidbody;
+        steering.movingStrength = 30;
+        var torque = (torquePC)player.AddComponent(typeof(torquePC));
+        torque.defParts = new[] { torso.rigidbody };
+        torque.impulsiveStrength = -2;
+
+        var cam = new GameObject("Main Camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 3, -12);
+        cam.AddComponent(typeof(Camera));
+        var follow = (KameraFollow)cam.AddComponent(typeof(KameraFollow));
+        follow.watched = torso.transform;
+    }
+
+    static void Main()
+    {
+        Host.RegisterLevel("Example", Level);
+        Host.LoadLevel("Example");
+        Transform torso = GameObject.Find("Ragdoll/torso").transform;
+        Transform cam = Camera.main.transform;
+        var plan = new[] { (KeyCode.RightArrow, 60), (KeyCode.Space, 10), (KeyCode.E, 20), (KeyCode.LeftArrow, 40) };
+        foreach (var (key, frames) in plan)
+        {
+            Console.WriteLine("holding " + key + " for " + frames + " frames");
+            Input.device.Press(key);
+            for (int i = 0; i < frames; i++)
+            {
+                Host.Frame(0.02f);
+                if (i % 10 == 9)
+                    Console.WriteLine("  frame " + Host.frameCount + ": torso at " + torso.position + ", turned " + torso.eulerAngles.z.ToString("F1") + " deg; camera at " + cam.position);
+            }
+            Input.device.Release(key);
+        }
+        foreach (Exception e in Host.Exceptions) Console.WriteLine(e.Message);
+    }
+}

@@ -1,0 +1,116 @@
+// Stand-in for the engine's rendering, effect and sound components (UnityEngine): they keep their
+// values and draw or play nothing; missing art is a blank placeholder. Written for this project's
+// scripts.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
+        /// <summary>Every shader name is there, as a blank placeholder of that name.</summary>
+        public static Shader Find(string name)
+        {
+            if (!shaders.TryGetValue(name, out Shader s)) shaders[name] = s = new Shader { name = name };
+            return s;
+        }
+    }
+
+    public class Texture : Object { public int width = 1, height = 1; }
+    public class Texture2D : Texture { public Texture2D() { } public Texture2D(int w, int h) { width = w; height = h; } }
+
+    public class Material : Object
+    {
+        public Color color = Color.white;
+        public Shader shader = Shader.Find("Diffuse");
+        public Texture mainTexture;
+        public Material() { }
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source) { color = source.color; shader = source.shader; mainTexture = source.mainTexture; name = source.name; }
+        public void SetColor(string property, Color c) { color = c; }
+        public Color GetColor(string property) { return color; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true, castShadows = true, receiveShadows = true;
+        public Material sharedMaterial = new Material();
+        [System.NonSerialized] bool ownMaterial;
+        /// <summary>This renderer's own material, copied from the shared one on first use as in the engine.</summary>
+        public Material material
+        {
+            get { if (!ownMaterial) { sharedMaterial = new Material(sharedMaterial); ownMaterial = true; } return sharedMaterial; }
+            set { sharedMaterial = value; ownMaterial = true; }
+        }
+        public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+        public bool isVisible { get { return enabled; } }
+    }
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { }
+    public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; }
+    public class MeshFilter : Component { public Mesh mesh = new Mesh(), sharedMesh; }
+
+    public class LineRenderer : Renderer
+    {
+        [System.NonSerialized] public List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.zero };
+        public bool useWorldSpace = true;
+        public void SetVertexCount(int count) { while (positions.Count < count) positions.Add(Vector3.zero); positions.RemoveRange(count, positions.Count - count); }
+        public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+        public void SetWidth(float start, float end) { }
+        public void SetColors(Color start, Color end) { }
+    }
+    public class TrailRenderer : Renderer { public float time = 5f; }
+
+    public class TextMesh : Component
+    {
+        public string text = "";
+        public Color color = Color.white;
+        public int fontSize;
+        public float characterSize = 1f;
+    }
+
+    public enum LightType { Spot, Directional, Point }
+    public class Light : Behaviour
+    {
+        public Color color = Color.white;
+        public float intensity = 0.5f, range = 10f, spotAngle = 30f;
+        public LightType type = LightType.Point;
+    }
+
+    public class ParticleEmitter : Component
+    {
+        public bool emit = true, enabled = true;
+        public Vector3 localVelocity, worldVelocity, rndVelocity;
+        public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
+        public int particleCount;
+        public void Emit() { particleCount++; }
+        public void Emit(int count) { particleCount += count; }
+        public void ClearParticles() { particleCount = 0; }
+    }
+    public class ParticleAnimator : Component { public bool autodestruct; }
+    public class ParticleRenderer : Renderer { }
+
+    public class AudioClip : Object { public float length = 1f; }
+    public class AudioListener : Behaviour { public static float volume = 1f; public static bool pause; }
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool mute, loop, playOnAwake = true;
+        public float pitch = 1f, volume = 1f;
+        [System.NonSerialized] float playingUntil = -1f;
+        [System.NonSerialized] public int timesPlayed;
+        /// <summary>Every clip played here or at a point, as the host can read it.</summary>
+        public static readonly List<AudioClip> played = new List<AudioClip>();
+
+        public bool isPlaying { get { return playingUntil >= 0f && (loop || Time.time < playingUntil); } }
+        public float time { get { return isPlaying ? Time.time - (playingUntil - Length) : 0f; } }
+        float Length { get { return clip == null ? 0f : clip.length / Mathf.Max(Mathf.Abs(pitch), 0.01f); } }
+        public void Play() { if (clip == null) return; playingUntil = Time.time + Length; timesPlayed++; played.Add(clip); }
+        public void Play(ulong delay) { Play(); }
+        public void Stop() { playingUntil = -1f; }
+        public void Pause() { playingUntil = -1f; }
+        public void PlayOneShot(AudioClip c, float volumeScale = 1f) { if (c != null) { timesPlayed++; played.Add(c); } }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume = 1f) { if (c != null) played.Add(c); }
+    }
+}
