@@ -139,12 +139,14 @@ namespace UnityEngine
         }
         /// <summary>The box in local space that this collider covers, before the transform.</summary>
         internal virtual Bounds LocalBox { get { return new Bounds(Vector3.zero, Vector3.one); } }
+        /// <summary>Where the local box is placed in the world.</summary>
+        internal virtual Matrix4x4 Placement { get { return transform.localToWorldMatrix; } }
         public Bounds bounds
         {
             get
             {
                 Bounds local = LocalBox;
-                Matrix4x4 m = transform.localToWorldMatrix;
+                Matrix4x4 m = Placement;
                 var b = new Bounds(m.MultiplyPoint3x4(local.center), Vector3.zero);
                 for (int i = 0; i < 8; i++)
                 {
@@ -185,6 +187,8 @@ namespace UnityEngine
         public CollisionFlags collisionFlags { get; private set; }
         public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
         internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f)); } }
+        /// <summary>The capsule stays upright whatever the transform's rotation.</summary>
+        internal override Matrix4x4 Placement { get { return Matrix4x4.TRS(transform.position, Quaternion.identity, transform.lossyScale); } }
 
         /// <summary>Moves by the given step, stopping against the colliders in the way, and reports where it touched.</summary>
         public CollisionFlags Move(Vector3 motion)
@@ -196,7 +200,7 @@ namespace UnityEngine
             {
                 if (other == this || other.isTrigger || Physics.Ignored(this, other)) continue;
                 Bounds a = bounds, b = other.bounds;
-                if (!Physics.Overlap(a, b, 0f, out Vector3 push)) continue;
+                if (!Physics.Overlap(a, b, 0f, out Vector3 push) || push == Vector3.zero) continue;
                 transform.position += push;
                 if (push.y > 0f) collisionFlags |= CollisionFlags.Below;
                 else if (push.y < 0f) collisionFlags |= CollisionFlags.Above;
