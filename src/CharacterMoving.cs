@@ -145,8 +145,10 @@ public class CharacterMoving : MonoBehaviour
     public new virtual void OnCollisionExit(Collision collision)
     {
         touching = false;
+        if (collision.contacts.Length > 0) {
         Transform sparks = ((Transform)Instantiate(this.inkSparks, collision.contacts[0].point, Quaternion.identity));
         UnityRuntimeServices.Invoke(sparks.GetComponent("inkSparks"), "Creation", new object[] {}, typeof(MonoBehaviour));
+        }
         if (collision.transform == seat) {
             enableSteering = true;
             seat = null;
