@@ -19,7 +19,9 @@ namespace UnityEngine
         public void Release(KeyCode key) { keys.Remove(key); }
         public void Press(string buttonOrKey)
         {
-            if (Input.TryKey(buttonOrKey, out KeyCode k) && !buttonOrKey.StartsWith("Button")) keys.Add(k); else buttons.Add(buttonOrKey);
+            // A name can be a key and one of the project's buttons at once ("L"): it holds both.
+            if (Input.TryKey(buttonOrKey, out KeyCode k) && !buttonOrKey.StartsWith("Button")) keys.Add(k);
+            buttons.Add(buttonOrKey);
         }
         public void Release(string buttonOrKey)
         {
