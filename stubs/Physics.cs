@@ -536,10 +536,28 @@ namespace UnityEngine
         public RotationDriveMode rotationDriveMode;
         public ConfigurableJointMotion xMotion, yMotion, zMotion, angularXMotion, angularYMotion, angularZMotion;
 
+        [NonSerialized] Vector3? restPoint;
+
+        /// <summary>The position drives move the body toward targetPosition, an offset in the joint's frame from its rest place.</summary>
+        void DrivePosition(float dt)
+        {
+            Rigidbody r = GetComponent<Rigidbody>();
+            float strength = Mathf.Max(xDrive.positionSpring, Mathf.Max(yDrive.positionSpring, zDrive.positionSpring));
+            Transform c = connectedBody == null ? null : connectedBody.transform;
+            if (!restPoint.HasValue) restPoint = c == null ? transform.position : Quaternion.Inverse(c.rotation) * (transform.position - c.position);
+            if (r == null || r.isKinematic || strength <= 0f) return;
+            Vector3 goal = restPoint.Value + Rest * targetPosition;
+            if (c != null) goal = c.position + c.rotation * goal;
+            Vector3 change = (goal - transform.position) / Mathf.Max(dt, 0.1f) - r.velocity;
+            float most = strength * dt / r.mass;
+            r.velocity += change.magnitude > most ? change.normalized * most : change;
+        }
+
         /// <summary>The rotation drives turn the body toward targetRotation, given in the joint's frame from its rest pose.</summary>
         internal override void Drive(float dt)
         {
             base.Drive(dt);
+            DrivePosition(dt);
             float strength = rotationDriveMode == RotationDriveMode.Slerp ? slerpDrive.positionSpring : Mathf.Max(angularXDrive.positionSpring, angularYZDrive.positionSpring);
             if (strength <= 0f) return;
             Quaternion goal = Rest * Quaternion.Inverse(targetRotation);
