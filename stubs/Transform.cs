@@ -37,7 +37,8 @@ namespace UnityEngine
         public Transform root { get { return parentValue == null ? this : parentValue.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+        /// <summary>Walks the children by index, as the engine does: a child that leaves during the walk moves the next one into its place.</summary>
+        public IEnumerator GetEnumerator() { for (int i = 0; i < children.Count; i++) yield return children[i]; }
         internal IEnumerable<Transform> Hierarchy()
         {
             yield return this;
