@@ -11,7 +11,7 @@ public void Awake (
 )
 {
 {
-IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
+IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(new List(transform));
 while (enumerator.MoveNext()) {
 object t = enumerator.Current;
 if (!(t is Transform)) {
