@@ -255,10 +255,10 @@ public class RoofFadeOut : MonoBehaviour
 		MonoBehaviour.print("fade in after return");
 		for (int i = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(obj, "Count"))); i++)
 		{
-			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(obj, string.Empty, new object[]
+			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(obj, string.Empty, new object[]
 			{
 				i
-			}), "material"), "color"), "a"), 1f))
+			}), "material"), "color"), "a"), 1f)))
 			{
 				Color red = Color.red;
 				object slice = RuntimeServices.GetSlice(obj, string.Empty, new object[]
@@ -272,7 +272,7 @@ public class RoofFadeOut : MonoBehaviour
 					new UnityRuntimeServices.MemberValueTypeChange(slice, "material", material),
 					new UnityRuntimeServices.SliceValueTypeChange(obj, i, slice)
 				});
-				obj = UnityRuntimeServices.Invoke(obj, "RemoveAt", new object[]
+				UnityRuntimeServices.Invoke(obj, "RemoveAt", new object[]
 				{
 					i
 				}, typeof(MonoBehaviour));
@@ -283,7 +283,7 @@ public class RoofFadeOut : MonoBehaviour
 				float num = Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(obj, string.Empty, new object[]
 				{
 					i
-				}), "material"), "color"), "a")), 1f, this.fadeDuration * Time.deltaTime);
+				}), "material"), "color"), "a")), 1.5f, this.fadeDuration * Time.deltaTime);
 				object slice2 = RuntimeServices.GetSlice(obj, string.Empty, new object[]
 				{
 					i
