@@ -55,7 +55,7 @@ public class s : MonoBehaviour
         }
         
         //;get the point, where the string was touched at
-        pointClick = target.InverseTransformDirection(hit.point);
+        pointClick = hit.point;
         
         foreach(var x in paintArray)
         {
