@@ -10,7 +10,7 @@ public class Dust : MonoBehaviour {
 	}
 	
 	void OnCollisionExit(Collision collision){
-		Transform newInkSparks = Instantiate (inkSparks, collision.contacts [0].point, Quaternion.identity) as Transform;
+		Transform newInkSparks = Instantiate (inkSparks, transform.position, Quaternion.identity) as Transform;
 		newInkSparks.GetComponent ("inkSparks").SendMessage ("Creation");
 	}
 }
