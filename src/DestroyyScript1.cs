@@ -5,7 +5,7 @@ public class DestroyyScript1 : MonoBehaviour {
 
 public void OnTriggerEnter ()
 {
-foreach (Transform tran in transform)
+foreach (Transform tran in new Boo.Lang.List(transform))
 {
 tran.gameObject.active = true;
 tran.parent = null;
