@@ -33,13 +33,13 @@ namespace UnityEngine
         public Vector3 worldCenterOfMass { get { return transform.position; } }
         public Vector3 centerOfMass { get { return Vector3.zero; } }
 
-        /// <summary>The diagonal of the inertia tensor, as a solid box the size of the body's collider (a unit cube without one).</summary>
+        /// <summary>The diagonal of the inertia tensor in the body's own axes, as a solid box the size of the body's collider (a unit cube without one).</summary>
         public Vector3 inertiaTensor
         {
             get
             {
                 Collider c = gameObject.GetComponent<Collider>();
-                Vector3 s = c != null ? c.bounds.size : transform.lossyScale;
+                Vector3 s = Vector3.Scale(c != null ? c.LocalBox.size : Vector3.one, transform.lossyScale);
                 return mass / 12f * new Vector3(s.y * s.y + s.z * s.z, s.x * s.x + s.z * s.z, s.x * s.x + s.y * s.y);
             }
         }
@@ -67,7 +67,8 @@ namespace UnityEngine
         {
             sleeping = false;
             Vector3 inertia = mode == ForceMode.Force || mode == ForceMode.Impulse ? inertiaTensor : Vector3.one;
-            Vector3 a = new Vector3(Div(t.x, inertia.x), Div(t.y, inertia.y), Div(t.z, inertia.z));
+            Vector3 l = Quaternion.Inverse(rotation) * t;
+            Vector3 a = rotation * new Vector3(Div(l.x, inertia.x), Div(l.y, inertia.y), Div(l.z, inertia.z));
             if (mode == ForceMode.Force || mode == ForceMode.Acceleration) torque += a; else angularImpulse += a;
         }
         static float Div(float a, float b) { return b <= 0f ? 0f : a / b; }
@@ -308,6 +309,7 @@ namespace UnityEngine
             }
             foreach (Joint j in all.OfType<Joint>()) j.Drive(dt);
             foreach (Rigidbody r in all.OfType<Rigidbody>()) r.Step(dt);
+            foreach (Joint j in all.OfType<Joint>()) j.Limit();
             Contacts();
         }
 
@@ -322,8 +324,9 @@ namespace UnityEngine
                     Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
                     if (ra == null && rb == null || ra == rb || Ignored(a, b)) continue;
                     if (a is CharacterController || b is CharacterController) continue;
-                    if (!Overlap(a.bounds, b.bounds, Skin, out Vector3 push)) continue;
+                    if (!Overlap(a.bounds, b.bounds, Skin, out Vector3 push) || Jointed(ra, rb) || Jointed(rb, ra)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
+                    if (!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
                     if (!trigger) Separate(ra, rb, push);
                     now[(a, b)] = trigger;
                 }
@@ -337,6 +340,12 @@ namespace UnityEngine
             foreach (var pair in before)
                 if (!now.ContainsKey(pair.Key) && !pair.Key.Item1.destroyed && !pair.Key.Item2.destroyed)
                     Tell(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit");
+        }
+
+        /// <summary>True when a joint on a connects it to b without enableCollision: such bodies do not collide.</summary>
+        static bool Jointed(Rigidbody a, Rigidbody b)
+        {
+            return a != null && b != null && a.gameObject.GetComponents<Joint>().Any(j => j.connectedBody == b && !j.enableCollision);
         }
 
         /// <summary>Moves a free body out of a fixed one and stops it going further in, the only collision response kept.</summary>
@@ -457,6 +466,8 @@ namespace UnityEngine
         internal Vector3 WorldAxis { get { return transform.TransformDirection(axis).normalized; } }
 
         internal virtual void Drive(float dt) { Quaternion unused = Rest; }
+        /// <summary>After the bodies moved: holds the joint inside its limits.</summary>
+        internal virtual void Limit() { }
 
         /// <summary>Turns the body about a world axis toward an angular speed (radians a second) as far as a torque allows in this step.</summary>
         internal void Spin(Vector3 worldAxis, float targetSpeed, float maxTorque, float dt)
@@ -498,11 +509,19 @@ namespace UnityEngine
             if (useMotor) Spin(WorldAxis, motor.targetVelocity * Mathf.Deg2Rad, motor.force, dt);
             else if (useSpring && spring.spring > 0f)
                 Spin(WorldAxis, (spring.targetPosition - angle) * Mathf.Deg2Rad / Mathf.Max(dt, 0.1f), spring.spring, dt);
-            if (useLimits)
-            {
-                float a = angle;
-                if (a < limits.min || a > limits.max) Spin(WorldAxis, 0f, Mathf.Infinity, dt);
-            }
+        }
+
+        /// <summary>Turns the body back to the nearer limit and stops its spin further out.</summary>
+        internal override void Limit()
+        {
+            Rigidbody r = GetComponent<Rigidbody>();
+            if (!useLimits || r == null || r.isKinematic) return;
+            float a = angle, to = Mathf.Clamp(a, limits.min, limits.max);
+            if (a == to) return;
+            Vector3 ax = WorldAxis;
+            transform.rotation = Quaternion.AngleAxis(to - a, ax) * transform.rotation;
+            float w = Vector3.Dot(r.angularVelocity, ax);
+            if (w > 0f == a > to) r.angularVelocity -= ax * w;
         }
     }
 
