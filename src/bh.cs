@@ -1,8 +1,8 @@
 /*
  * Update reads the left stick and the A button. FixedUpdate then pushes along the stick, plus an
  * optional upward impulse, but only while touching is set. Entering or leaving a collision sets or
- * clears that flag. It also spawns an inkSparks copy at the first contact point and sends it
- * Creation.
+ * clears that flag. It also spawns an inkSparks copy at the first contact point (an exit has none)
+ * and sends it Creation.
  */
 using UnityEngine;
 
@@ -67,6 +67,7 @@ public class bh : MonoBehaviour
 	public void OnCollisionExit(Collision collision)
 	{
 		touching = false;
+		if (collision.contacts.Length == 0) return;
 		Transform ink = (Transform)Instantiate(inkSparks, collision.contacts[0].point, Quaternion.identity);
 		ink.GetComponent("inkSparks").SendMessage("Creation");
 	}
