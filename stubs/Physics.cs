@@ -516,15 +516,21 @@ namespace UnityEngine
     public class SpringJoint : Joint
     {
         public float spring = 2f, damper = 0.2f, minDistance, maxDistance;
+        /// <summary>Past maxDistance the spring pulls this body and the connected body toward each other, whichever of them is free.</summary>
         internal override void Drive(float dt)
         {
             base.Drive(dt);
             Rigidbody r = GetComponent<Rigidbody>();
-            if (r == null || r.isKinematic) return;
+            bool free = r != null && !r.isKinematic, pulled = connectedBody != null && !connectedBody.isKinematic;
+            if (!free && !pulled) return;
             Vector3 target = connectedBody != null ? connectedBody.transform.TransformPoint(connectedAnchor) : connectedAnchor;
             Vector3 d = target - transform.TransformPoint(anchor);
             float stretch = d.magnitude - maxDistance;
-            if (stretch > 0f) r.AddForce(d.normalized * stretch * spring - r.velocity * damper);
+            if (stretch <= 0f) return;
+            Vector3 relative = (r != null ? r.velocity : Vector3.zero) - (connectedBody != null ? connectedBody.velocity : Vector3.zero);
+            Vector3 f = d.normalized * stretch * spring - relative * damper;
+            if (free) r.AddForce(f);
+            if (pulled) connectedBody.AddForce(-f);
         }
     }
 
