@@ -54,11 +54,12 @@ namespace UnityScript.Lang
             return result;
         }
 
-        /// <summary>Writes changed value types back up the chain of members they came from, until a reference holds the change.</summary>
+        /// <summary>Writes changed value types back up the chain of members they came from, until a reference holds the change; a reference value needs no write-back.</summary>
         public static void PropagateValueTypeChanges(ValueTypeChange[] changes)
         {
             foreach (ValueTypeChange change in changes)
             {
+                if (!(change.Value is ValueType)) break;
                 change.Propagate();
                 if (!(change.Target is ValueType)) break;
             }
