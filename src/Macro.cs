@@ -136,7 +136,7 @@ public class Macro : MonoBehaviour
         //;at the beggining of a new cycle destroy all of the characters
         foreach (var x in rigidbodyDraggers)
         {
-            Destroy(x as UnityEngine.Object);
+            Destroy((x as Component).gameObject);
         }
         //;Clears them out of the array. 
         rigidbodyDraggers.Clear();//;one may want it for replaying multiple times
