@@ -28,6 +28,7 @@ public class SaveVelocitiesKinematic : MonoBehaviour {
 		if (startSaving) {
 			var vel = (transform.position - tempPosition);
 			arrayVel.Add(vel*50);
+			tempPosition = transform.position;
 			arrayAngVel.Add(rigidbody.angularVelocity);
 		}
 		else if (startRestoring) {
