@@ -41,7 +41,7 @@ public class TargetRotationCjHj : MonoBehaviour
         if (booleanCJ)
         {
             x2 = ((Rigidbody) @base).rotation.eulerAngles - base.transform.rotation.eulerAngles;
-            wynik = RuntimeServices.InvokeBinaryOperator("op_Subtraction", x1, x2);
+            wynik = RuntimeServices.InvokeBinaryOperator("op_Subtraction", x2, x1);
         }
         else if (booleanHJ) wynik = ((HingeJoint) joint).angle;
     }
