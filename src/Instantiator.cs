@@ -21,6 +21,8 @@ public Transform player2GamePadPrefab;
 
 public void Awake()
 {
+MenuSelectors menu = (MenuSelectors)FindObjectOfType(typeof(MenuSelectors));
+if (menu) { finalSelectedOptionP1 = menu.finalSelectedOptionP1; finalSelectedOptionP2 = menu.finalSelectedOptionP2; }
 InstantiatePlayers();
 }
 

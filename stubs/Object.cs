@@ -157,8 +157,9 @@ namespace UnityEngine
         {
             if (name.Contains("/"))
             {
+                // "/a/b" starts at a root; "a/b" may start at any depth.
                 string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                foreach (GameObject root in Host.AllObjects().Where(g => g.transform.parent == null && g.activeInHierarchy && g.name == parts[0]))
+                foreach (GameObject root in Host.AllObjects().Where(g => (g.transform.parent == null || !name.StartsWith("/")) && g.activeInHierarchy && g.name == parts[0]))
                 {
                     Transform t = root.transform.Find(parts[1]);
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
