@@ -147,6 +147,12 @@ namespace UnityEngine
         }
         /// <summary>Host call: a remote player calls an RPC on a view of this peer.</summary>
         public static void ReceiveRPC(NetworkView view, string name, NetworkPlayer sender, params object[] args) { Run(view, name, args, sender); }
+        /// <summary>Host call: a remote player sends an RPC in a mode; it runs here where the mode includes this peer, and a buffered one is kept as that player's.</summary>
+        public static void ReceiveRPC(NetworkView view, string name, RPCMode mode, NetworkPlayer sender, params object[] args)
+        {
+            if (((int)mode & 4) != 0) buffered.Add(new BufferedRpc { view = view, name = name, args = args, sender = sender, group = view.group });
+            if (mode != RPCMode.Server || isServer) Run(view, name, args, sender);
+        }
 
         internal static void Run(NetworkView view, string name, object[] args, NetworkPlayer sender)
         {
@@ -172,12 +178,15 @@ namespace UnityEngine
         public static void RemoveRPCs(NetworkViewID id) { buffered.RemoveAll(b => b.view.viewID.id == id.id); }
         public static void RemoveRPCsInGroup(int group) { buffered.RemoveAll(b => b.group == group); }
 
-        public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group)
+        public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group) { return Spawn(prefab, position, rotation, group, player); }
+        /// <summary>Host call: a remote player's Network.Instantiate reaches this peer; the copy's views are that player's.</summary>
+        public static Object ReceiveInstantiate(NetworkPlayer sender, Object prefab, Vector3 position, Quaternion rotation, int group) { return Spawn(prefab, position, rotation, group, sender); }
+        static Object Spawn(Object prefab, Vector3 position, Quaternion rotation, int group, NetworkPlayer owner)
         {
             Object copy = Object.Instantiate(prefab, position, rotation);
             GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
-            foreach (NetworkView v in go.GetComponentsInChildren<NetworkView>()) { v.ownerPlayer = player; v.group = group; }
-            var info = new NetworkMessageInfo { sender = player, timestamp = time, networkView = go.GetComponent<NetworkView>() };
+            foreach (NetworkView v in go.GetComponentsInChildren<NetworkView>()) { v.ownerPlayer = owner; v.group = group; }
+            var info = new NetworkMessageInfo { sender = owner, timestamp = time, networkView = go.GetComponent<NetworkView>() };
             foreach (Transform t in go.transform.Hierarchy().ToList()) Host.Send(t.gameObject, "OnNetworkInstantiate", info, true);
             return copy;
         }
