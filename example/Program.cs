@@ -1,5 +1,5 @@
-// The host's part of a short run: builds a level as a scene file would hold it, from the real scripts,
-// holds a few keys for some frames and prints the player's pose.
+// The host's part of a short run: builds the levels as scene files would hold them, from the real scripts,
+// clicks Start Game in the main menu, holds a few keys for some frames of the match and prints the player's pose.
 using System;
 using UnityEngine;
 
@@ -17,41 +17,67 @@ static class Program
         return go;
     }
 
-    static void Level()
+    static void Menu()
+    {
+        new GameObject("Main menu").AddComponent(typeof(MenuSelectors));
+    }
+
+    // The player prefab sits under an inactive holder, so only its copies run.
+    static Transform KeyboardPlayer()
+    {
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        var player = new GameObject("Ragdoll PC");
+        player.transform.parent = prefabs.transform;
+        var ragdoll = new GameObject("Ragdoll 2d PC");
+        ragdoll.transform.parent = player.transform;
+        Transform root = ragdoll.transform;
+        GameObject torso = Part("TORSO_low", root, new Vector3(0, 2.2f, 0), new Vector3(0.8f, 1.2f, 0.4f));
+        Part("head", root, new Vector3(0, 3.1f, 0), new Vector3(0.5f, 0.5f, 0.5f));
+        Part("arm_left", root, new Vector3(-0.7f, 2.3f, 0), new Vector3(0.3f, 1f, 0.3f));
+        Part("arm_right", root, new Vector3(0.7f, 2.3f, 0), new Vector3(0.3f, 1f, 0.3f));
+        Part("leg_left", root, new Vector3(-0.25f, 0.8f, 0), new Vector3(0.3f, 1.6f, 0.3f));
+        Part("leg_right", root, new Vector3(0.25f, 0.8f, 0), new Vector3(0.3f, 1.6f, 0.3f));
+        var steering = (Cube2dRagDollPC)ragdoll.AddComponent(typeof(Cube2dRagDollPC));
+        steering.movingPart = torso.rigidbody;
+        steering.movingStrength = 30;
+        var torque = (torquePC)ragdoll.AddComponent(typeof(torquePC));
+        torque.defParts = new[] { torso.rigidbody };
+        torque.impulsiveStrength = -2;
+        return player.transform;
+    }
+
+    static void GameItself()
     {
         var floor = new GameObject("Floor");
         floor.transform.position = new Vector3(0, -0.5f, 0);
         floor.transform.localScale = new Vector3(200, 1, 10);
         floor.AddComponent(typeof(BoxCollider));
 
-        var player = new GameObject("Ragdoll");
-        Transform root = player.transform;
-        GameObject torso = Part("torso", root, new Vector3(0, 2.2f, 0), new Vector3(0.8f, 1.2f, 0.4f));
-        Part("head", root, new Vector3(0, 3.1f, 0), new Vector3(0.5f, 0.5f, 0.5f));
-        Part("arm_left", root, new Vector3(-0.7f, 2.3f, 0), new Vector3(0.3f, 1f, 0.3f));
-        Part("arm_right", root, new Vector3(0.7f, 2.3f, 0), new Vector3(0.3f, 1f, 0.3f));
-        Part("leg_left", root, new Vector3(-0.25f, 0.8f, 0), new Vector3(0.3f, 1.6f, 0.3f));
-        Part("leg_right", root, new Vector3(0.25f, 0.8f, 0), new Vector3(0.3f, 1.6f, 0.3f));
-        var steering = (Cube2dRagDollPC)player.AddComponent(typeof(Cube2dRagDollPC));
-        steering.movingPart = torso.rigidbody;
-        steering.movingStrength = 30;
-        var torque = (torquePC)player.AddComponent(typeof(torquePC));
-        torque.defParts = new[] { torso.rigidbody };
-        torque.impulsiveStrength = -2;
-
         var cam = new GameObject("Main Camera");
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 3, -12);
         cam.AddComponent(typeof(Camera));
-        var follow = (KameraFollow)cam.AddComponent(typeof(KameraFollow));
-        follow.watched = torso.transform;
+        cam.AddComponent(typeof(KameraFollow));
+
+        var spawner = new GameObject("Instantiator");
+        spawner.SetActive(false);
+        var instantiator = (Instantiator)spawner.AddComponent(typeof(Instantiator));
+        instantiator.player1KeyboardPrefab = instantiator.player2KeyboardPrefab = KeyboardPlayer();
+        instantiator.p2StartingPlace = new Vector3(0, 0, 3); // player 2 on the same keys, in a lane behind
+        spawner.SetActive(true);
     }
 
     static void Main()
     {
-        Host.RegisterLevel("Example", Level);
-        Host.LoadLevel("Example");
-        Transform torso = GameObject.Find("Ragdoll/torso").transform;
+        Host.RegisterLevel("Menu", Menu);
+        Host.RegisterLevel("GameItself", GameItself);
+        Host.LoadLevel("Menu");
+        Host.Frame(0.02f);
+        GUI.Click("Start Game");
+        Host.Frame(0.02f);
+        Console.WriteLine("clicked Start Game in the main menu; now playing " + Application.loadedLevelName);
+        Transform torso = GameObject.Find("Ragdoll 2d PC/TORSO_low").transform;
         Transform cam = Camera.main.transform;
         var plan = new[] { (KeyCode.RightArrow, 60), (KeyCode.Space, 10), (KeyCode.E, 20), (KeyCode.LeftArrow, 40) };
         foreach (var (key, frames) in plan)
