@@ -22,13 +22,10 @@ static class Program
         new GameObject("Main menu").AddComponent(typeof(MenuSelectors));
     }
 
-    // The player prefab sits under an inactive holder, so only its copies run.
+    // The player prefab is an asset out of the scene, so only its copies run.
     static Transform KeyboardPlayer()
     {
-        var prefabs = new GameObject("Prefabs");
-        prefabs.SetActive(false);
-        var player = new GameObject("Ragdoll PC");
-        player.transform.parent = prefabs.transform;
+        var player = Host.Prefab(new GameObject("Ragdoll PC"));
         var ragdoll = new GameObject("Ragdoll 2d PC");
         ragdoll.transform.parent = player.transform;
         Transform root = ragdoll.transform;

@@ -6,12 +6,6 @@ using Xunit;
 
 public class J13_17WeaponTests : Scene
 {
-    static GameObject Prefab(string name, params Type[] components)
-    {
-        GameObject go = Host.Prefab(new GameObject(name));
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
     static int Count(string name) { return Host.Objects.Count(g => g.name == name); }
     static void Click() { Device.SetMouseButton(0, true); Host.Frame(); Device.SetMouseButton(0, false); Host.Frame(); }
 

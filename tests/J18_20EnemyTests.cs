@@ -5,8 +5,6 @@ using Xunit;
 
 public class J18_20EnemyTests : Scene
 {
-    // Prefabs stand far below the scene; the guns copy them.
-    static Transform Prefab(string name, params Type[] components) { return Obj(name, new Vector3(0, -100, 0), components).transform; }
     static GameObject[] Clones(string name) { return Host.Objects.Where(g => g.name == name + "(Clone)").ToArray(); }
     static GameObject Target(int layer, Vector3 at) { GameObject t = Obj("playerTorso", at, typeof(BoxCollider)); t.layer = layer; return t; }
 
@@ -15,10 +13,10 @@ public class J18_20EnemyTests : Scene
         GameObject go = Obj("gun", Vector3.zero, typeof(AudioSource), typeof(ai_gun_MediumDifficulty));
         go.transform.parent = parent;
         var gun = go.GetComponent<ai_gun_MediumDifficulty>();
-        gun.bullet = Prefab("bullet", typeof(Bulletismo));
-        gun.smokeFire = Prefab("smoke", typeof(inkSparks));
-        gun.flashPrefab = Prefab("flash", typeof(inkSparks));
-        gun.slug = Prefab("slug", typeof(BoxCollider), typeof(Rigidbody));
+        gun.bullet = Prefab("bullet", typeof(Bulletismo)).transform;
+        gun.smokeFire = Prefab("smoke", typeof(inkSparks)).transform;
+        gun.flashPrefab = Prefab("flash", typeof(inkSparks)).transform;
+        gun.slug = Prefab("slug", typeof(BoxCollider), typeof(Rigidbody)).transform;
         gun.shootSounds = new[] { new AudioClip() };
         return gun;
     }
@@ -42,8 +40,8 @@ public class J18_20EnemyTests : Scene
     public void J18_a_gun_fires_only_at_layer_10_on_its_line_of_sight()
     {
         var gun = Obj("gun", Vector3.zero, typeof(ai_gun_HighDifficulty)).GetComponent<ai_gun_HighDifficulty>();
-        gun.bullet = Prefab("bullet", typeof(Bulletismo));
-        gun.smokeFire = Prefab("smoke", typeof(inkSparks));
+        gun.bullet = Prefab("bullet", typeof(Bulletismo)).transform;
+        gun.smokeFire = Prefab("smoke", typeof(inkSparks)).transform;
         Target(0, new Vector3(0, 0, 5));
         GameObject player = Target(10, new Vector3(0, 0, -5));
         Host.Frames(10);

@@ -7,13 +7,6 @@ using Object = UnityEngine.Object;
 public class J29_32MenuNetworkTests : Scene
 {
     // A prefab sits under an inactive holder: it runs nothing and is not found, while its copies are active.
-    static GameObject Prefab(string name, params Type[] types)
-    {
-        var holder = new GameObject("Prefabs");
-        holder.SetActive(false);
-        return Child(holder, name, types);
-    }
-
     static GameObject Child(GameObject parent, string name, params Type[] types)
     {
         var go = new GameObject(name);

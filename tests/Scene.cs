@@ -21,6 +21,14 @@ public abstract class Scene : IDisposable
         return go;
     }
 
+    /// <summary>A prefab asset with the given components: out of the scene until Instantiate copies it.</summary>
+    protected static GameObject Prefab(string name, params Type[] components)
+    {
+        GameObject go = Host.Prefab(new GameObject(name));
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+
     /// <summary>A unit cube with a box collider and a rigidbody.</summary>
     protected static GameObject Body(string name, Vector3 position, Transform parent = null)
     {
