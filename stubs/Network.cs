@@ -145,8 +145,6 @@ namespace UnityEngine
             if (!players.Remove(p)) return;
             if (isServer) SendAll("OnPlayerDisconnected", p);
         }
-        /// <summary>Host call: a remote player calls an RPC on a view of this peer.</summary>
-        public static void ReceiveRPC(NetworkView view, string name, NetworkPlayer sender, params object[] args) { Run(view, name, args, sender); }
         /// <summary>Host call: a remote player sends an RPC in a mode; it runs here where the mode includes this peer, and a buffered one is kept as that player's.</summary>
         public static void ReceiveRPC(NetworkView view, string name, RPCMode mode, NetworkPlayer sender, params object[] args)
         {
