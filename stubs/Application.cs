@@ -23,7 +23,7 @@ namespace UnityEngine
         public static void Quit()
         {
             quitRequested = true;
-            foreach (GameObject go in Host.AllObjects()) Host.Send(go, "OnApplicationQuit", null, false);
+            foreach (GameObject go in Host.AllObjects()) Host.Send(go, "OnApplicationQuit", null);
         }
     }
 }

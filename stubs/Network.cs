@@ -92,7 +92,7 @@ namespace UnityEngine
 
         static void SendAll(string message, object value)
         {
-            foreach (GameObject go in Host.AllObjects()) Host.Send(go, message, value, true);
+            foreach (GameObject go in Host.AllObjects()) Host.Send(go, message, value);
         }
 
         public static NetworkConnectionError InitializeServer(int connections, int listenPort, bool useNat = false)
@@ -185,7 +185,7 @@ namespace UnityEngine
             GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
             foreach (NetworkView v in go.GetComponentsInChildren<NetworkView>()) { v.ownerPlayer = owner; v.group = group; }
             var info = new NetworkMessageInfo { sender = owner, timestamp = time, networkView = go.GetComponent<NetworkView>() };
-            foreach (Transform t in go.transform.Hierarchy().ToList()) Host.Send(t.gameObject, "OnNetworkInstantiate", info, true);
+            foreach (Transform t in go.transform.Hierarchy().ToList()) Host.Send(t.gameObject, "OnNetworkInstantiate", info);
             return copy;
         }
         public static void Destroy(GameObject go) { Object.Destroy(go); }

@@ -129,17 +129,17 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            if (!Host.Send(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
+            if (!Host.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
         public void SendMessageUpwards(string methodName, object value = null)
         {
-            for (Transform t = transform; t != null; t = t.parent) Host.Send(t.gameObject, methodName, value, true);
+            for (Transform t = transform; t != null; t = t.parent) Host.Send(t.gameObject, methodName, value);
         }
         public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null); }
         public void BroadcastMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            foreach (Transform t in transform.Hierarchy().ToArray()) Host.Send(t.gameObject, methodName, value, true);
+            foreach (Transform t in transform.Hierarchy().ToArray()) Host.Send(t.gameObject, methodName, value);
         }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

@@ -206,7 +206,7 @@ namespace UnityEngine
                 if (push.y > 0f) collisionFlags |= CollisionFlags.Below;
                 else if (push.y < 0f) collisionFlags |= CollisionFlags.Above;
                 else collisionFlags |= CollisionFlags.Sides;
-                Host.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit(this, other), false);
+                Host.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit(this, other));
             }
             velocity = Time.deltaTime > 0f ? (transform.position - start) / Time.deltaTime : Vector3.zero;
             return collisionFlags;
@@ -268,7 +268,6 @@ namespace UnityEngine
         static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
 
         internal static void Reset() { ignored.Clear(); ignoredLayers.Clear(); touching.Clear(); gravity = new Vector3(0f, -9.81f, 0f); }
-        internal static void Forget(GameObject go) { }
 
         public static void IgnoreCollision(Collider a, Collider b, bool ignore = true)
         {
@@ -379,9 +378,9 @@ namespace UnityEngine
         }
         static void Deliver(Collider to, string message, object value)
         {
-            Host.Send(to.gameObject, message, value, true);
+            Host.Send(to.gameObject, message, value);
             Rigidbody r = to.attachedRigidbody;
-            if (r != null && r.gameObject != to.gameObject) Host.Send(r.gameObject, message, value, true);
+            if (r != null && r.gameObject != to.gameObject) Host.Send(r.gameObject, message, value);
         }
         static Collision Collide(Collider self, Collider other, string phase)
         {
