@@ -90,6 +90,7 @@ public class CharacterMoving : MonoBehaviour
         if (throww) {
             Vector3 dir = movingDirection;
             Rigidbody projectyle = ((Rigidbody)Instantiate(razielim, transform.position, Quaternion.Euler(dir)));
+            projectyle.AddForce(dir * throwForce, ForceMode.Impulse);
         }
     }
 
@@ -151,6 +152,7 @@ public class CharacterMoving : MonoBehaviour
         }
         if (collision.transform == seat) {
             enableSteering = true;
+            ((Steering)((Steering)seat.GetComponent(typeof(Steering)))).Dismount();
             seat = null;
         }
     }

@@ -109,10 +109,20 @@ public class J08_09WalkingTests : Scene
         Assert.True(box.rigidbody.velocity.x > speed + 5f);
         Assert.Equal(sparks + 2, Count("sparks(Clone)"));
 
+        // A throw flies off the way the stick points, from the player's position.
         Tap("RB");
         GameObject thrown = GameObject.Find("raziel(Clone)");
-        Assert.NotNull(thrown);
-        Assert.True((thrown.transform.position - player.transform.position).magnitude < 1f);
+        Assert.True((thrown.transform.position - player.transform.position).magnitude < 3f);
+        Assert.True(thrown.rigidbody.velocity.x > 50f);
+        Device.SetAxis("LAnalX", -1);
+        Host.Frame();
+        Tap("RB");
+        GameObject back = Host.Objects.Last(g => g.name == "raziel(Clone)");
+        Assert.NotSame(thrown, back);
+        Assert.True(back.rigidbody.velocity.x < -50f);
+        cube.throww = false;
+        Tap("RB");
+        Assert.Equal(2, Count("raziel(Clone)"));
         Host.Frames(200);
         Assert.Equal(0, Count("sparks(Clone)"));
     }
@@ -147,5 +157,10 @@ public class J08_09WalkingTests : Scene
         Assert.True(cube.enableSteering);
         Host.Frame();
         Assert.Equal(1f, cube.movingDirection.x);
+        // Once the rider has left, the right stick no longer steers the seat.
+        float vx = seat.rigidbody.velocity.x;
+        Device.SetAxis("RAnalX", -1);
+        Host.Frames(20);
+        Assert.True(seat.rigidbody.velocity.x >= vx);
     }
 }
