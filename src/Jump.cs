@@ -36,9 +36,9 @@ public class Jump : MonoBehaviour
     {
         float horizontal = UnityEngine.Input.GetAxis("LAnalX");
         float vertical = UnityEngine.Input.GetAxis("LAnalY");
-        // Passes the object's own z as the depth for ScreenToWorldPoint. The result replaces
+        // Passes the object's depth in front of the camera to ScreenToWorldPoint. The result replaces
         // jumpDirection every frame, so its default of up only holds before the first Update.
-        UnityEngine.Vector3 mousePosition = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, ((Component) this).transform.position.z));
+        UnityEngine.Vector3 mousePosition = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, (((Component) this).transform.position.z - UnityEngine.Camera.main.transform.position.z)));
         UnityEngine.Vector3 shootDir = (mousePosition - ((Component) this).transform.position).normalized;
         this.jumpDirection = shootDir;
     }

@@ -58,9 +58,20 @@ public class J06_12LimbTests : Scene
         Assert.Equal(Vector3.zero, body.rigidbody.velocity);
         Device.SetMouseButton(0, true);
         Host.Frames(2);
+        // The jump aims at the cursor in the body's plane, with the whole impulse.
         Vector3 v = body.rigidbody.velocity;
-        Assert.True(v.y > 1f);
+        Assert.Equal(15f / Mathf.Sqrt(2), v.y, 2);
         Assert.Equal(-v.x, v.y, 3);
+        Assert.Equal(0f, v.z, 3);
+        Device.SetMouseButton(0, false);
+        Host.Frame();
+        body.rigidbody.velocity = Vector3.zero;
+        body.transform.position = Vector3.zero;
+        Device.mousePosition = Px(3, 0);
+        Device.SetMouseButton(0, true);
+        Host.Frames(2);
+        Assert.Equal(15f, body.rigidbody.velocity.x, 2);
+        Assert.Equal(0f, body.rigidbody.velocity.z, 3);
     }
 
     [Fact]
