@@ -23,7 +23,7 @@ public class Bullet : MonoBehaviour
 	{
 		if (move)
 		{
-			transform.Translate(transform.forward * bulletSpeed * Time.deltaTime);
+			transform.Translate(transform.forward * bulletSpeed * Time.deltaTime, Space.World);
 		}
 	}
 }

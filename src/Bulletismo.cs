@@ -24,7 +24,7 @@ public class Bulletismo : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		if(go){
-			transform.Translate(directionn*speed*Time.deltaTime);
+			transform.Translate(directionn*speed*Time.deltaTime, Space.World);
 		}
 	}
 }

@@ -25,7 +25,7 @@ public class Bulletismo2ForBetterPartis : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		if(go){
-			transform.Translate(directionn*speed*Time.deltaTime);
+			transform.Translate(directionn*speed*Time.deltaTime, Space.World);
 		}
 	}
 }

@@ -36,6 +36,13 @@ public class J13_17WeaponTests : Scene
         Host.Frames(150);
         Assert.False(bullet);
         Assert.Equal(0, Count("Smoke(Clone)"));
+        // A gun turned to aim along +x fires along +x.
+        gun.transform.rotation = Quaternion.Euler(0, 90, 0);
+        gun.rigidbody.angularVelocity = Vector3.zero;
+        Click();
+        Host.Frames(10);
+        Vector3 shot = GameObject.Find("Bullet(Clone)").transform.position - gun.transform.position;
+        Assert.True(shot.x > 1.5f && Mathf.Abs(shot.z) < 0.01f);
     }
 
     [Fact]
@@ -59,12 +66,18 @@ public class J13_17WeaponTests : Scene
         var shoot = gun.GetComponent<GunShoot>();
         shoot.bullet = Prefab("Bullet", typeof(BoxCollider), typeof(Bulletismo2ForBetterPartis)).transform;
         shoot.smokeFire = Prefab("Smoke", typeof(inkSparks)).transform;
+        // Shooting, turned to aim along +x, fires its Bullet shell the same way.
+        GameObject shooter = Obj("Shooter", new Vector3(0, 5, 0), typeof(Shooting));
+        shooter.transform.rotation = Quaternion.Euler(0, 90, 0);
+        shooter.GetComponent<Shooting>().prefBullet = Prefab("Shell", typeof(Bullet)).transform;
         Host.Frame();
         Device.Press("ButtonX");
         Host.Frames(10);
         Assert.Equal(1, Count("Bullet(Clone)"));
         Assert.True(GameObject.Find("Bullet(Clone)").transform.position.z > 1.5f);
         Assert.True(gun.rigidbody.angularVelocity.z < 0f);
+        Vector3 shell = GameObject.Find("Shell(Clone)").transform.position;
+        Assert.True(shell.x > 0.5f && Mathf.Abs(shell.z - 2.5f) < 0.01f);
     }
 
     [Fact]

@@ -52,6 +52,13 @@ public class J18_20EnemyTests : Scene
         player.transform.position = new Vector3(3, 0, 8);
         Host.Frames(5);
         Assert.Equal(5, Clones("bullet").Length);
+        // Turned to aim along +x, it fires along +x.
+        gun.transform.rotation = Quaternion.Euler(0, 90, 0);
+        player.transform.position = new Vector3(8, 0, 0);
+        Host.Frame();
+        GameObject bullet = Clones("bullet").Last();
+        Host.Frames(3);
+        Assert.True(bullet.transform.position.x > 0.3f && Mathf.Abs(bullet.transform.position.z) < 0.01f);
     }
 
     [Fact]
