@@ -174,6 +174,7 @@ public class Macro : MonoBehaviour
             var i = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
             if (i)
             {
+                (x as Transform).rigidbody.isKinematic = false;
                 i.Restoree();
             }
         }

@@ -90,6 +90,7 @@ public class J21_23TimeTests : Scene
         Camera cam = MainCamera(new Vector3(0, 0, -10));
         var world = new GameObject("world");
         GameObject box = Body("box", Vector3.zero, world.transform);
+        Floor(-0.5f);
         var macro = Obj("Steering", Vector3.zero, typeof(Macro)).GetComponent<Macro>();
         macro.ultraParent = world.transform;
         macro.prefabRigidbodyDragger = Dragger(typeof(RigidbodyDragger));
@@ -103,7 +104,11 @@ public class J21_23TimeTests : Scene
         Assert.Contains(GUI.shown, g => g.text == "rec");
         while (GUI.shown.Any(g => g.text == "rec")) Host.Frame(0.1f);
         Assert.Equal((Vector3)path[0], dragger.position);
-        Host.Frames(51, 0.1f);
+        // In play the box is dynamic again and follows the replayed drag.
+        Host.Frames(20, 0.1f);
+        Assert.True(box.transform.position.x > 1f);
+        Host.Frames(31, 0.1f);
+        Assert.True(box.rigidbody.isKinematic);
         Assert.False(dragger.gameObject);
         Assert.Empty(macro.rigidbodyDraggers);
         Assert.Contains(GUI.shown, g => g.text == "rec");
