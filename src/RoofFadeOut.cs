@@ -260,18 +260,6 @@ public class RoofFadeOut : MonoBehaviour
 				i
 			}), "material"), "color"), "a"), 1f)))
 			{
-				Color red = Color.red;
-				object slice = RuntimeServices.GetSlice(obj, string.Empty, new object[]
-				{
-					i
-				});
-				object material = UnityRuntimeServices.GetProperty(slice, "material");
-				RuntimeServices.SetProperty(material, "color", red);
-				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
-				{
-					new UnityRuntimeServices.MemberValueTypeChange(slice, "material", material),
-					new UnityRuntimeServices.SliceValueTypeChange(obj, i, slice)
-				});
 				UnityRuntimeServices.Invoke(obj, "RemoveAt", new object[]
 				{
 					i

@@ -48,13 +48,17 @@ public class J24_28CameraLevelTests : Scene
     public void J25_a_roof_over_the_player_fades_out_and_back_in_each_time_he_comes_and_goes()
     {
         GameObject roof = Obj("roof", new Vector3(0, 5, 0), typeof(BoxCollider), typeof(MeshRenderer));
+        roof.renderer.material.color = Color.green;
         GameObject player = Obj("player", Vector3.zero, typeof(RoofFadeOut));
         Host.Frames(200, 0.1f);
         Assert.Equal("Transparent/Diffuse", roof.renderer.material.shader.name);
         Assert.Equal(0.3f, roof.renderer.material.color.a, 2);
         player.transform.position = new Vector3(10, 0, 0);
         Host.Frames(200, 0.1f);
-        Assert.Equal(1f, roof.renderer.material.color.a);
+        // It fades back in to full alpha in its own colour.
+        Color back = roof.renderer.material.color;
+        Assert.True(back.a >= 1f);
+        Assert.Equal(Color.green, new Color(back.r, back.g, back.b));
         Assert.Equal(0, player.GetComponent<RoofFadeOut>().countToFadeIn);
         player.transform.position = Vector3.zero;
         Host.Frames(200, 0.1f);
