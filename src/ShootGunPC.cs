@@ -58,6 +58,10 @@ public class ShootGunPC : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && this.timerSaysYes)
         {
             this.Shoot();
+            if (Network.peerType != NetworkPeerType.Disconnected)
+            {
+                this.networkView.RPC("NetworkShoot", RPCMode.Others, Network.player);
+            }
             this.timerSaysYes = false;
             this.StartCoroutine(this.DelayShot());
         }

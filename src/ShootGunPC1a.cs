@@ -30,6 +30,7 @@ public class ShootGunPC1a : MonoBehaviour {
 	if (Input.GetButtonDown("ButtonX") && timerSaysYes==true){
 			
 				Shoot();
+				if (Network.peerType!=NetworkPeerType.Disconnected) networkView.RPC("NetworkShoot",RPCMode.Others,Network.player);
 			
 				timerSaysYes=false;
 				StartCoroutine(DelayShot());

@@ -27,6 +27,8 @@ public class ShootGunXbox : MonoBehaviour
       if (timerSaysYes)
       {
         Shoot();
+        if (Network.peerType != NetworkPeerType.Disconnected)
+          networkView.RPC("NetworkShoot", RPCMode.Others, Network.player);
         timerSaysYes = false;
         StartCoroutine(DelayShot());
       }

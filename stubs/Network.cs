@@ -58,18 +58,23 @@ namespace UnityEngine
         {
             bool here = mode == RPCMode.All || mode == RPCMode.AllBuffered || mode == RPCMode.Server && Network.isServer;
             if (((int)mode & 4) != 0) Network.buffered.Add(new Network.BufferedRpc { view = this, name = name, args = args, sender = Network.player, group = group });
+            if (mode != RPCMode.Server || !Network.isServer) Network.Send(this, name, args);
             if (here) Network.Run(this, name, args, Network.player);
         }
         public void RPC(string name, NetworkPlayer target, params object[] args)
         {
             if (target == Network.player) Network.Run(this, name, args, Network.player);
+            else Network.Send(this, name, args);
         }
     }
 
     public static class Network
     {
-        internal class BufferedRpc { public NetworkView view; public string name; public object[] args; public NetworkPlayer sender; public int group; }
+        public class SentRpc { public NetworkView view; public string name; public object[] args; }
+        internal class BufferedRpc : SentRpc { public NetworkPlayer sender; public int group; }
         internal static readonly List<BufferedRpc> buffered = new List<BufferedRpc>();
+        /// <summary>The RPCs this peer sent to other peers, as the host can read them.</summary>
+        public static readonly List<SentRpc> sent = new List<SentRpc>();
         internal static int lastViewId;
         static readonly List<NetworkPlayer> players = new List<NetworkPlayer>();
         static int nextPlayer;
@@ -86,7 +91,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            buffered.Clear(); players.Clear(); nextPlayer = 0; port = 0;
+            buffered.Clear(); sent.Clear(); players.Clear(); nextPlayer = 0; port = 0;
             peerType = NetworkPeerType.Disconnected; player = new NetworkPlayer(0); isMessageQueueRunning = true;
         }
 
@@ -150,6 +155,11 @@ namespace UnityEngine
         {
             if (((int)mode & 4) != 0) buffered.Add(new BufferedRpc { view = view, name = name, args = args, sender = sender, group = view.group });
             if (mode != RPCMode.Server || isServer) Run(view, name, args, sender);
+        }
+
+        internal static void Send(NetworkView view, string name, object[] args)
+        {
+            if (peerType != NetworkPeerType.Disconnected) sent.Add(new SentRpc { view = view, name = name, args = args });
         }
 
         internal static void Run(NetworkView view, string name, object[] args, NetworkPlayer sender)

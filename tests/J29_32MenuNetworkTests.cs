@@ -123,9 +123,14 @@ public class J29_32MenuNetworkTests : Scene
         GameObject root = Prefab("Player", typeof(NetworkView), typeof(j));
         GameObject body = Child(root, "Ragdoll 2d PC", typeof(Cube2dRagDollPC), typeof(torquePC));
         Child(body, "TORSO_up", typeof(BoxCollider), typeof(Contact));
-        var gun = Child(root, "Gun", typeof(NetworkView), typeof(ShootGunPC)).GetComponent<ShootGunPC>();
+        var gun = Child(root, "Gun", typeof(NetworkView), typeof(Rigidbody), typeof(ShootGunPC)).GetComponent<ShootGunPC>();
         gun.bullet = Prefab("Bullet", typeof(Bulletismo)).transform;
         gun.smokeFire = Prefab("Smoke", typeof(inkSparks)).transform;
+        gun.slug = Prefab("Slug", typeof(Rigidbody)).transform;
+        var pad = Child(root, "PadGun", typeof(NetworkView), typeof(Rigidbody), typeof(ShootGunPC1a)).GetComponent<ShootGunPC1a>();
+        pad.bullet = Prefab("PadBullet", typeof(Bulletismo)).transform;
+        pad.smokeFire = gun.smokeFire;
+        pad.slug = gun.slug;
         return root.transform;
     }
 
@@ -159,10 +164,24 @@ public class J29_32MenuNetworkTests : Scene
         Assert.Equal(2, lobby.connectedCount);
         Assert.Equal(new[] { "Connection status: Server!", "Connections: 1" }, Labels().Take(2));
         Assert.StartsWith("Ping to first player: ", Labels()[2]);
-        mine.Find("Gun").networkView.RPC("NetworkShoot", RPCMode.All, Network.player);
+        // A shot fires here and is sent to the other peers as this peer's.
+        Device.SetMouseButton(0, true);
+        Host.Frame();
+        Device.SetMouseButton(0, false);
+        Device.Press("ButtonX");
+        Host.Frame();
         Assert.NotNull(GameObject.Find("Bullet(Clone)"));
+        Assert.NotNull(GameObject.Find("PadBullet(Clone)"));
+        var shots = Network.sent.Where(r => r.name == "NetworkShoot").ToArray();
+        Assert.Equal(new[] { mine.Find("Gun").networkView, mine.Find("PadGun").networkView }, shots.Select(r => r.view));
+        Assert.All(shots, r => Assert.Equal(new object[] { Network.player }, r.args));
         GUI.Click("Disconnect");
-        Host.Frames(2);
+        Host.Frames(60);
+        int sent = Network.sent.Count;
+        Device.SetMouseButton(0, true);
+        Host.Frame();
+        Assert.Equal(2, Host.Objects.Count(g => g.name == "Bullet(Clone)"));
+        Assert.Equal(sent, Network.sent.Count);
         Assert.True(GUI.Click("Back to main menu"));
         Host.Frame();
         Assert.Equal("Menu", Application.loadedLevelName);
