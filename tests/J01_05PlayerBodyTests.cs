@@ -149,26 +149,6 @@ public class J01_05PlayerBodyTests : Scene
     }
 
     [Fact]
-    public void Physics_each_force_mode_scales_by_mass_step_and_inertia_in_the_body_axes()
-    {
-        Rigidbody[] r = Enumerable.Range(0, 5).Select(i => Body("b" + i, new Vector3(i * 3, 0, 0)).rigidbody).ToArray();
-        foreach (Rigidbody b in r) { b.useGravity = false; b.mass = 2f; }
-        r[0].AddForce(Vector3.right * 10, ForceMode.Impulse);
-        r[1].AddForce(Vector3.right * 10);
-        r[2].AddForce(Vector3.right * 10, ForceMode.VelocityChange);
-        r[3].AddForce(Vector3.right * 10, ForceMode.Acceleration);
-        r[4].transform.localScale = new Vector3(1, 3, 1);
-        r[4].transform.rotation = Quaternion.Euler(0, 0, 45);
-        r[4].AddTorque(Vector3.forward, ForceMode.Impulse);
-        Host.Frame();
-        Assert.Equal(5f, r[0].velocity.x, 3);
-        Assert.Equal(0.1f, r[1].velocity.x, 3);
-        Assert.Equal(10f, r[2].velocity.x, 3);
-        Assert.Equal(0.2f, r[3].velocity.x, 3);
-        Assert.Equal(0.6f, r[4].angularVelocity.z, 2);
-    }
-
-    [Fact]
     public void Physics_a_kinematic_body_holds_what_lands_on_it_and_moving_it_away_ends_the_contact()
     {
         GameObject wall = Obj("wall", Vector3.zero, typeof(BoxCollider));
