@@ -23,15 +23,9 @@ namespace UnityEngine
         [NonSerialized] Vector3 force, torque, impulse, angularImpulse;
         [NonSerialized] bool sleeping;
 
-        public bool freezeRotation
-        {
-            get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
-            set { constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; }
-        }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public Vector3 worldCenterOfMass { get { return transform.position; } }
-        public Vector3 centerOfMass { get { return Vector3.zero; } }
 
         /// <summary>The diagonal of the inertia tensor in the body's own axes, as a solid box the size of the body's collider (a unit cube without one).</summary>
         public Vector3 inertiaTensor
@@ -45,7 +39,6 @@ namespace UnityEngine
         }
 
         public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
         public void AddForce(Vector3 f, ForceMode mode)
         {
             sleeping = false;
@@ -62,7 +55,6 @@ namespace UnityEngine
         public void AddRelativeForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeForce(new Vector3(x, y, z), mode); }
 
         public void AddTorque(Vector3 t) { AddTorque(t, ForceMode.Force); }
-        public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
         public void AddTorque(Vector3 t, ForceMode mode)
         {
             sleeping = false;
@@ -74,7 +66,6 @@ namespace UnityEngine
         static float Div(float a, float b) { return b <= 0f ? 0f : a / b; }
         public void AddRelativeTorque(Vector3 t) { AddRelativeTorque(t, ForceMode.Force); }
         public void AddRelativeTorque(Vector3 t, ForceMode mode) { AddTorque(transform.TransformDirection(t), mode); }
-        public void AddRelativeTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeTorque(new Vector3(x, y, z), mode); }
 
         public void AddForceAtPosition(Vector3 f, Vector3 at) { AddForceAtPosition(f, at, ForceMode.Force); }
         public void AddForceAtPosition(Vector3 f, Vector3 at, ForceMode mode)
@@ -82,18 +73,8 @@ namespace UnityEngine
             AddForce(f, mode);
             AddTorque(Vector3.Cross(at - worldCenterOfMass, f), mode);
         }
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
-        {
-            Vector3 d = position - explosionPosition;
-            if (d.magnitude > explosionRadius) return;
-            AddForce(d.normalized * explosionForce * (1f - d.magnitude / explosionRadius), mode);
-        }
 
-        public void MovePosition(Vector3 p) { position = p; }
-        public void MoveRotation(Quaternion r) { rotation = r; }
         public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; force = torque = impulse = angularImpulse = Vector3.zero; }
-        public void WakeUp() { sleeping = false; }
-        public bool IsSleeping() { return sleeping; }
 
         internal void Step(float dt)
         {
@@ -126,13 +107,13 @@ namespace UnityEngine
         public Vector3 force, relativeForce, torque, relativeTorque;
     }
 
-    public class PhysicMaterial : Object { public float bounciness, dynamicFriction = 0.6f, staticFriction = 0.6f; }
+    public class PhysicMaterial : Object { public float dynamicFriction = 0.6f, staticFriction = 0.6f; }
 
     public class Collider : Component
     {
         public bool isTrigger;
         public bool enabled = true;
-        public PhysicMaterial material, sharedMaterial;
+        public PhysicMaterial material;
 
         public Rigidbody attachedRigidbody
         {
@@ -157,8 +138,6 @@ namespace UnityEngine
                 return b;
             }
         }
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Physics.Hit(this, ray, distance, out hitInfo); }
-        public Vector3 ClosestPointOnBounds(Vector3 p) { return bounds.ClosestPoint(p); }
     }
     public class BoxCollider : Collider
     {
@@ -178,7 +157,7 @@ namespace UnityEngine
             get { Vector3 s = Vector3.one * radius * 2f; s[direction] = Mathf.Max(height, radius * 2f); return new Bounds(center, s); }
         }
     }
-    public class MeshCollider : Collider { public bool convex; }
+    public class MeshCollider : Collider { }
 
     public class CharacterController : Collider
     {
@@ -206,7 +185,6 @@ namespace UnityEngine
                 if (push.y > 0f) collisionFlags |= CollisionFlags.Below;
                 else if (push.y < 0f) collisionFlags |= CollisionFlags.Above;
                 else collisionFlags |= CollisionFlags.Sides;
-                Host.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit(this, other));
             }
             velocity = Time.deltaTime > 0f ? (transform.position - start) / Time.deltaTime : Vector3.zero;
             return collisionFlags;
@@ -218,23 +196,10 @@ namespace UnityEngine
             return isGrounded;
         }
     }
-    public class ControllerColliderHit
-    {
-        internal ControllerColliderHit(CharacterController c, Collider other) { controller = c; collider = other; point = other.ClosestPointOnBounds(c.transform.position); }
-        public CharacterController controller { get; private set; }
-        public Collider collider { get; private set; }
-        public Vector3 point { get; private set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-    }
 
     public struct ContactPoint
     {
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
-        public Collider otherCollider { get; internal set; }
     }
 
     public class Collision
@@ -243,14 +208,12 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
         public Transform transform { get { return collider.transform; } }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; }
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
@@ -260,25 +223,19 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        public const int DefaultRaycastLayers = ~4, IgnoreRaycastLayer = 4, AllLayers = -1;
+        public const int DefaultRaycastLayers = ~4, IgnoreRaycastLayer = 4;
         /// <summary>How near two boxes count as touching, so a body resting on another stays in contact.</summary>
         const float Skin = 0.01f;
         static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
-        static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
         static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
 
-        internal static void Reset() { ignored.Clear(); ignoredLayers.Clear(); touching.Clear(); gravity = new Vector3(0f, -9.81f, 0f); }
+        internal static void Reset() { ignored.Clear(); touching.Clear(); gravity = new Vector3(0f, -9.81f, 0f); }
 
         public static void IgnoreCollision(Collider a, Collider b, bool ignore = true)
         {
             if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); } else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
         }
-        public static void IgnoreLayerCollision(int a, int b, bool ignore = true)
-        {
-            if (ignore) { ignoredLayers.Add((a, b)); ignoredLayers.Add((b, a)); } else { ignoredLayers.Remove((a, b)); ignoredLayers.Remove((b, a)); }
-        }
-        public static bool GetIgnoreLayerCollision(int a, int b) { return ignoredLayers.Contains((a, b)); }
-        internal static bool Ignored(Collider a, Collider b) { return ignored.Contains((a, b)) || ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer)); }
+        internal static bool Ignored(Collider a, Collider b) { return ignored.Contains((a, b)); }
 
         internal static IEnumerable<Collider> Colliders()
         {
@@ -384,19 +341,16 @@ namespace UnityEngine
         }
         static Collision Collide(Collider self, Collider other, string phase)
         {
-            Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
             var c = new Collision
             {
                 collider = other,
-                relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero),
                 contacts = new ContactPoint[0],
             };
             if (phase != "Exit")
             {
                 Bounds a = self.bounds, b = other.bounds;
                 Vector3 lo = Vector3.Max(a.min, b.min), hi = Vector3.Min(a.max, b.max);
-                Overlap(a, b, Skin, out Vector3 push);
-                c.contacts = new[] { new ContactPoint { point = (lo + hi) * 0.5f, normal = push.normalized, thisCollider = self, otherCollider = other } };
+                c.contacts = new[] { new ContactPoint { point = (lo + hi) * 0.5f } };
             }
             return c;
         }
@@ -407,8 +361,7 @@ namespace UnityEngine
             Bounds b = c.bounds;
             if (b.Contains(ray.origin) || !b.IntersectRay(ray, out float d) || d > distance) return false;
             Vector3 p = ray.GetPoint(d);
-            Overlap(new Bounds(p, Vector3.zero), b, 0f, out Vector3 push);
-            hit = new RaycastHit { point = p, distance = d, collider = c, normal = push == Vector3.zero ? -ray.direction : push.normalized };
+            hit = new RaycastHit { point = p, distance = d, collider = c };
             return true;
         }
 
@@ -429,7 +382,6 @@ namespace UnityEngine
             hitInfo = hits.FirstOrDefault();
             return hits.Length > 0;
         }
-        public static bool Raycast(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Raycast(ray, out RaycastHit h, distance, layerMask); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
@@ -438,22 +390,13 @@ namespace UnityEngine
         {
             return Raycast(new Ray(origin, direction), out RaycastHit h, distance, layerMask);
         }
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) { return Raycast(start, end - start, (end - start).magnitude, layerMask); }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
-        {
-            var probe = new Bounds(position, Vector3.one * radius * 2f);
-            return Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.Intersects(probe)).ToArray();
-        }
     }
 
     public struct JointMotor { public float targetVelocity, force; public bool freeSpin; }
     public struct JointSpring { public float spring, damper, targetPosition; }
-    public struct JointLimits { public float min, max, minBounce, maxBounce; }
-    public struct SoftJointLimit { public float limit, spring, damper, bounciness; }
-    public enum JointDriveMode { None = 0, Position = 1, Velocity = 2, PositionAndVelocity = 3 }
+    public struct JointLimits { public float min, max; }
     public enum RotationDriveMode { XYAndZ, Slerp }
-    public enum ConfigurableJointMotion { Locked, Limited, Free }
-    public struct JointDrive { public JointDriveMode mode; public float positionSpring, positionDamper, maximumForce; }
+    public struct JointDrive { public float positionSpring; }
 
     public class Joint : Component
     {
@@ -529,15 +472,10 @@ namespace UnityEngine
     }
 
     public class FixedJoint : Joint { }
-    public class CharacterJoint : Joint
-    {
-        public Vector3 swingAxis = Vector3.up;
-        public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit, swing2Limit;
-    }
 
     public class SpringJoint : Joint
     {
-        public float spring = 2f, damper = 0.2f, minDistance, maxDistance;
+        public float spring = 2f, damper = 0.2f, maxDistance;
         /// <summary>Past maxDistance the spring pulls this body and the connected body toward each other, whichever of them is free.</summary>
         internal override void Drive(float dt)
         {
@@ -559,10 +497,9 @@ namespace UnityEngine
     public class ConfigurableJoint : Joint
     {
         public Quaternion targetRotation = Quaternion.identity;
-        public Vector3 targetPosition, targetVelocity, targetAngularVelocity, secondaryAxis = Vector3.up;
+        public Vector3 targetPosition, secondaryAxis = Vector3.up;
         public JointDrive xDrive, yDrive, zDrive, angularXDrive, angularYZDrive, slerpDrive;
         public RotationDriveMode rotationDriveMode;
-        public ConfigurableJointMotion xMotion, yMotion, zMotion, angularXMotion, angularYMotion, angularZMotion;
 
         [NonSerialized] Vector3? restPoint;
 
