@@ -8,11 +8,8 @@ namespace UnityEngine
     {
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
         /// <summary>True once Quit was called: the host stops its player then.</summary>
         public static bool quitRequested { get; private set; }
 

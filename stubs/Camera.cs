@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f;
         public bool orthographic;
         public Color backgroundColor = Color.black;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
@@ -19,8 +19,6 @@ namespace UnityEngine
         {
             get { return Host.AllObjects().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
         }
-        public static Camera current { get { return main; } }
-        public static Camera[] allCameras { get { return Host.Behaviours().OfType<Camera>().Where(c => c.enabled).ToArray(); } }
 
         public float pixelWidth { get { return rect.width * Screen.width; } }
         public float pixelHeight { get { return rect.height * Screen.height; } }
@@ -44,7 +42,6 @@ namespace UnityEngine
             }
             set { customProjection = value; }
         }
-        public void ResetProjectionMatrix() { customProjection = null; }
 
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
@@ -77,7 +74,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1024, height = 768;
-        public static bool showCursor = true, lockCursor, fullScreen;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        public static bool showCursor = true, fullScreen;
     }
 }

@@ -21,11 +21,9 @@ namespace UnityEngine
         public GUIStyleState normal = new GUIStyleState();
         public TextAnchor alignment;
         public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { if (other != null) { fontSize = other.fontSize; alignment = other.alignment; } }
     }
-    public class GUIStyleState { public Color textColor = Color.white; public Texture2D background; }
-    public class GUISkin { public GUIStyle box = new GUIStyle(), button = new GUIStyle(), label = new GUIStyle(), textField = new GUIStyle(); }
-    public class GUIContent { public string text; public GUIContent(string text) { this.text = text; } }
+    public class GUIStyleState { public Color textColor = Color.white; }
+    public class GUIContent { public string text; }
     public class GUILayoutOption { }
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
@@ -34,17 +32,14 @@ namespace UnityEngine
         static List<GuiItem> pass = new List<GuiItem>();
         static readonly Stack<Vector2> groups = new Stack<Vector2>();
         static Vector2? click, nextClick;
-        static readonly Dictionary<string, string> typing = new Dictionary<string, string>();
         static float layoutY;
 
         /// <summary>What the last finished OnGUI pass showed.</summary>
         public static List<GuiItem> shown { get; private set; } = new List<GuiItem>();
         public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
-        public static int depth;
         public static bool enabled = true;
-        public static GUISkin skin = new GUISkin();
 
-        internal static void Reset() { pass = new List<GuiItem>(); shown = new List<GuiItem>(); groups.Clear(); click = nextClick = null; typing.Clear(); }
+        internal static void Reset() { pass = new List<GuiItem>(); shown = new List<GuiItem>(); groups.Clear(); click = nextClick = null; }
         internal static void BeginPass() { pass = new List<GuiItem>(); groups.Clear(); click = nextClick; nextClick = null; layoutY = 10f; }
         internal static void EndPass() { shown = pass; click = null; }
 
@@ -58,8 +53,6 @@ namespace UnityEngine
             ClickAt(b.rect.center);
             return true;
         }
-        /// <summary>The host types into the text field that now shows the given text; it takes the new text in the next passes.</summary>
-        public static void Type(string fieldText, string newText) { typing[fieldText] = newText; }
 
         static Rect Absolute(Rect r)
         {
@@ -85,7 +78,6 @@ namespace UnityEngine
         public static bool Button(Rect r, string text, GUIStyle style) { return Button(r, text); }
         public static string TextField(Rect r, string text)
         {
-            if (text != null && typing.TryGetValue(text, out string typed)) { typing.Remove(text); typing[typed] = typed; text = typed; }
             Show("TextField", r, text);
             return text;
         }
@@ -112,14 +104,5 @@ namespace UnityEngine
         public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(GUI.NextLayoutRect(), text); }
         public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(GUI.NextLayoutRect(), text); }
         public static string TextField(string text, params GUILayoutOption[] options) { return GUI.TextField(GUI.NextLayoutRect(), text); }
-        public static void Space(float pixels) { }
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
-        public static void EndHorizontal() { }
-        public static void BeginVertical(params GUILayoutOption[] options) { }
-        public static void EndVertical() { }
-        public static void BeginArea(Rect r) { GUI.BeginGroup(r); }
-        public static void EndArea() { GUI.EndGroup(); }
-        public static GUILayoutOption Width(float w) { return new GUILayoutOption(); }
-        public static GUILayoutOption Height(float h) { return new GUILayoutOption(); }
     }
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
         }
         public void SetAxis(string axis, float value) { axes[axis] = Mathf.Clamp(value, -1f, 1f); }
         public void SetMouseButton(int button, bool down) { mouse[button] = down; }
-        public void ReleaseAll() { keys.Clear(); buttons.Clear(); axes.Clear(); Array.Clear(mouse, 0, 3); }
     }
 
     public static class Input
@@ -118,8 +117,6 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) { return !mouseNow[button] && mouseBefore[button]; }
         public static Vector3 mousePosition { get { return device.mousePosition; } }
         public static Vector3 acceleration { get { return device.acceleration; } }
-        public static bool anyKey { get { return keysNow.Count > 0 || buttonsNow.Count > 0 || mouseNow[0] || mouseNow[1] || mouseNow[2]; } }
-        public static bool anyKeyDown { get { foreach (KeyCode k in keysNow) if (!keysBefore.Contains(k)) return true; return false; } }
     }
 
     public enum KeyCode

@@ -17,7 +17,7 @@ namespace UnityEngine
     }
 
     public class Texture : Object { public int width = 1, height = 1; }
-    public class Texture2D : Texture { public Texture2D() { } public Texture2D(int w, int h) { width = w; height = h; } }
+    public class Texture2D : Texture { public Texture2D() { } }
 
     public class Material : Object
     {
@@ -25,10 +25,7 @@ namespace UnityEngine
         public Shader shader = Shader.Find("Diffuse");
         public Texture mainTexture;
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { color = source.color; shader = source.shader; mainTexture = source.mainTexture; name = source.name; }
-        public void SetColor(string property, Color c) { color = c; }
-        public Color GetColor(string property) { return color; }
     }
 
     public class Renderer : Component
@@ -42,31 +39,20 @@ namespace UnityEngine
             get { if (!ownMaterial) { sharedMaterial = new Material(sharedMaterial); ownMaterial = true; } return sharedMaterial; }
             set { sharedMaterial = value; ownMaterial = true; }
         }
-        public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-        public bool isVisible { get { return enabled; } }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
-    public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; }
-    public class MeshFilter : Component { public Mesh mesh = new Mesh(), sharedMesh; }
 
     public class LineRenderer : Renderer
     {
         [System.NonSerialized] public List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.zero };
         public bool useWorldSpace = true;
-        public void SetVertexCount(int count) { while (positions.Count < count) positions.Add(Vector3.zero); positions.RemoveRange(count, positions.Count - count); }
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-        public void SetWidth(float start, float end) { }
-        public void SetColors(Color start, Color end) { }
     }
-    public class TrailRenderer : Renderer { public float time = 5f; }
 
     public class TextMesh : Component
     {
         public string text = "";
         public Color color = Color.white;
-        public int fontSize;
         public float characterSize = 1f;
     }
 
@@ -81,18 +67,13 @@ namespace UnityEngine
     public class ParticleEmitter : Component
     {
         public bool emit = true, enabled = true;
-        public Vector3 localVelocity, worldVelocity, rndVelocity;
+        public Vector3 localVelocity, worldVelocity;
         public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
         public int particleCount;
-        public void Emit() { particleCount++; }
         public void Emit(int count) { particleCount += count; }
-        public void ClearParticles() { particleCount = 0; }
     }
-    public class ParticleAnimator : Component { public bool autodestruct; }
-    public class ParticleRenderer : Renderer { }
 
     public class AudioClip : Object { public float length = 1f; }
-    public class AudioListener : Behaviour { public static float volume = 1f; public static bool pause; }
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -107,10 +88,6 @@ namespace UnityEngine
         public float time { get { return isPlaying ? Time.time - (playingUntil - Length) : 0f; } }
         float Length { get { return clip == null ? 0f : clip.length / Mathf.Max(Mathf.Abs(pitch), 0.01f); } }
         public void Play() { if (clip == null) return; playingUntil = Time.time + Length; timesPlayed++; played.Add(clip); }
-        public void Play(ulong delay) { Play(); }
-        public void Stop() { playingUntil = -1f; }
-        public void Pause() { playingUntil = -1f; }
-        public void PlayOneShot(AudioClip c, float volumeScale = 1f) { if (c != null) { timesPlayed++; played.Add(c); } }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume = 1f) { if (c != null) played.Add(c); }
     }
 }

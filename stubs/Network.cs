@@ -20,8 +20,6 @@ namespace UnityEngine
     {
         internal int index;
         internal NetworkPlayer(int index) { this.index = index; }
-        public string ipAddress { get { return "127.0.0.1"; } }
-        public int port { get { return Network.port; } }
         public static bool operator ==(NetworkPlayer a, NetworkPlayer b) { return a.index == b.index; }
         public static bool operator !=(NetworkPlayer a, NetworkPlayer b) { return a.index != b.index; }
         public override bool Equals(object o) { return o is NetworkPlayer p && p.index == index; }
@@ -29,28 +27,13 @@ namespace UnityEngine
         public override string ToString() { return index.ToString(); }
     }
 
-    public struct NetworkViewID
-    {
-        internal int id;
-        public static NetworkViewID unassigned { get { return new NetworkViewID(); } }
-        public override string ToString() { return "AllocatedID: " + id; }
-    }
-
-    public struct NetworkMessageInfo
-    {
-        public NetworkPlayer sender { get; internal set; }
-        public double timestamp { get; internal set; }
-        public NetworkView networkView { get; internal set; }
-    }
+    public struct NetworkMessageInfo { }
 
     public class NetworkView : Behaviour
     {
-        public Component observed;
         public NetworkStateSynchronization stateSynchronization = NetworkStateSynchronization.ReliableDeltaCompressed;
         public int group;
         [NonSerialized] internal NetworkPlayer ownerPlayer;
-        [NonSerialized] NetworkViewID id = new NetworkViewID { id = ++Network.lastViewId };
-        public NetworkViewID viewID { get { return id; } set { id = value; } }
         public NetworkPlayer owner { get { return ownerPlayer; } }
         public bool isMine { get { return ownerPlayer == Network.player; } }
 
@@ -59,12 +42,7 @@ namespace UnityEngine
             bool here = mode == RPCMode.All || mode == RPCMode.AllBuffered || mode == RPCMode.Server && Network.isServer;
             if (((int)mode & 4) != 0) Network.buffered.Add(new Network.BufferedRpc { view = this, name = name, args = args, sender = Network.player, group = group });
             if (mode != RPCMode.Server || !Network.isServer) Network.Send(this, name, args);
-            if (here) Network.Run(this, name, args, Network.player);
-        }
-        public void RPC(string name, NetworkPlayer target, params object[] args)
-        {
-            if (target == Network.player) Network.Run(this, name, args, Network.player);
-            else Network.Send(this, name, args);
+            if (here) Network.Run(this, name, args);
         }
     }
 
@@ -75,15 +53,12 @@ namespace UnityEngine
         internal static readonly List<BufferedRpc> buffered = new List<BufferedRpc>();
         /// <summary>The RPCs this peer sent to other peers, as the host can read them.</summary>
         public static readonly List<SentRpc> sent = new List<SentRpc>();
-        internal static int lastViewId;
         static readonly List<NetworkPlayer> players = new List<NetworkPlayer>();
         static int nextPlayer;
-        internal static int port;
 
         public static NetworkPeerType peerType { get; private set; }
         public static NetworkPlayer player { get; private set; }
         public static bool isServer { get { return peerType == NetworkPeerType.Server; } }
-        public static bool isClient { get { return peerType == NetworkPeerType.Client; } }
         public static bool isMessageQueueRunning = true;
         public static int maxConnections;
         public static NetworkPlayer[] connections { get { return players.ToArray(); } }
@@ -91,7 +66,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            buffered.Clear(); sent.Clear(); players.Clear(); nextPlayer = 0; port = 0;
+            buffered.Clear(); sent.Clear(); players.Clear(); nextPlayer = 0;
             peerType = NetworkPeerType.Disconnected; player = new NetworkPlayer(0); isMessageQueueRunning = true;
         }
 
@@ -103,7 +78,7 @@ namespace UnityEngine
         public static NetworkConnectionError InitializeServer(int connections, int listenPort, bool useNat = false)
         {
             if (peerType != NetworkPeerType.Disconnected) return NetworkConnectionError.AlreadyConnectedToAnotherServer;
-            maxConnections = connections; port = listenPort; nextPlayer = 1;
+            maxConnections = connections; nextPlayer = 1;
             player = new NetworkPlayer(0);
             peerType = NetworkPeerType.Server;
             SendAll("OnServerInitialized", null);
@@ -119,7 +94,6 @@ namespace UnityEngine
                 SendAll("OnFailedToConnect", NetworkConnectionError.ConnectionFailed);
                 return NetworkConnectionError.ConnectionFailed;
             }
-            port = remotePort;
             players.Clear(); players.Add(new NetworkPlayer(0));
             player = new NetworkPlayer(1); nextPlayer = 2;
             peerType = NetworkPeerType.Client;
@@ -154,7 +128,7 @@ namespace UnityEngine
         public static void ReceiveRPC(NetworkView view, string name, RPCMode mode, NetworkPlayer sender, params object[] args)
         {
             if (((int)mode & 4) != 0) buffered.Add(new BufferedRpc { view = view, name = name, args = args, sender = sender, group = view.group });
-            if (mode != RPCMode.Server || isServer) Run(view, name, args, sender);
+            if (mode != RPCMode.Server || isServer) Run(view, name, args);
         }
 
         internal static void Send(NetworkView view, string name, object[] args)
@@ -162,10 +136,10 @@ namespace UnityEngine
             if (peerType != NetworkPeerType.Disconnected) sent.Add(new SentRpc { view = view, name = name, args = args });
         }
 
-        internal static void Run(NetworkView view, string name, object[] args, NetworkPlayer sender)
+        internal static void Run(NetworkView view, string name, object[] args)
         {
             if (view == null || view.destroyed) return;
-            var info = new NetworkMessageInfo { sender = sender, timestamp = time, networkView = view };
+            var info = new NetworkMessageInfo();
             foreach (MonoBehaviour mb in view.gameObject.GetComponents<MonoBehaviour>())
             {
                 MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -183,8 +157,6 @@ namespace UnityEngine
         public static int bufferedRPCCount { get { return buffered.Count; } }
         public static void RemoveRPCs(NetworkPlayer p) { buffered.RemoveAll(b => b.sender == p); }
         public static void RemoveRPCs(NetworkPlayer p, int group) { buffered.RemoveAll(b => b.sender == p && b.group == group); }
-        public static void RemoveRPCs(NetworkViewID id) { buffered.RemoveAll(b => b.view.viewID.id == id.id); }
-        public static void RemoveRPCsInGroup(int group) { buffered.RemoveAll(b => b.group == group); }
 
         public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group) { return Spawn(prefab, position, rotation, group, player); }
         /// <summary>Host call: a remote player's Network.Instantiate reaches this peer; the copy's views are that player's.</summary>
@@ -194,14 +166,9 @@ namespace UnityEngine
             Object copy = Object.Instantiate(prefab, position, rotation);
             GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
             foreach (NetworkView v in go.GetComponentsInChildren<NetworkView>()) { v.ownerPlayer = owner; v.group = group; }
-            var info = new NetworkMessageInfo { sender = owner, timestamp = time, networkView = go.GetComponent<NetworkView>() };
+            var info = new NetworkMessageInfo();
             foreach (Transform t in go.transform.Hierarchy().ToList()) Host.Send(t.gameObject, "OnNetworkInstantiate", info);
             return copy;
-        }
-        public static void Destroy(GameObject go) { Object.Destroy(go); }
-        public static void Destroy(NetworkViewID id)
-        {
-            foreach (NetworkView v in Host.Behaviours().OfType<NetworkView>().Where(v => v.viewID.id == id.id).ToList()) Object.Destroy(v.gameObject);
         }
         public static void DestroyPlayerObjects(NetworkPlayer p)
         {
@@ -216,7 +183,5 @@ namespace UnityEngine
             watch.Stop();
             return known ? (int)watch.ElapsedMilliseconds : -1;
         }
-        public static int GetLastPing(NetworkPlayer p) { return GetAveragePing(p); }
-        public static void SetSendingEnabled(int group, bool enabled) { }
     }
 }

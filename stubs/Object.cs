@@ -16,7 +16,6 @@ namespace UnityEngine
         internal bool destroyed, destroyPending;
 
         public virtual string name { get { return objectName; } set { objectName = value ?? ""; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -39,16 +38,13 @@ namespace UnityEngine
             else obj.destroyPending = true;
             Host.pendingDestroy.Add(obj);
         }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj) && !(obj is Transform)) Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Host.Copy(original, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Copy(original, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Host.Copy(original, null, null); }
 
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static Object[] FindObjectsOfType(Type type)
@@ -78,14 +74,13 @@ namespace UnityEngine
         public Transform transform { get { return (Transform)components[0]; } }
         public bool activeSelf { get { return activeSelf_; } }
         public bool activeInHierarchy { get { return !asset && activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        public bool active { set { SetActive(value); } }
         public void SetActive(bool value)
         {
             bool was = activeInHierarchy;
             activeSelf_ = value;
             if (!was && activeInHierarchy) Host.Activated(this);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public Component AddComponent(Type type)
         {
@@ -168,17 +163,8 @@ namespace UnityEngine
             }
             return Host.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            var go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            go.AddComponent(type == PrimitiveType.Sphere ? typeof(SphereCollider) : type == PrimitiveType.Capsule ? typeof(CapsuleCollider) : typeof(BoxCollider));
-            return go;
-        }
     }
 
     public class Component : Object
@@ -189,27 +175,13 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner?.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public bool CompareTag(string t) { return owner.tag == t; }
+        public string tag { get { return owner.tag; } }
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-        public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
-        public T[] GetComponents<T>() where T : class { return owner.GetComponents<T>(); }
-        public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
-        public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
-        public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return owner.GetComponentsInChildren(type, includeInactive); }
-        public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
 
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName, object value = null) { owner.SendMessageUpwards(methodName, value); }
-        public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, value, options); }
 
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
         public Renderer renderer { get { return owner.renderer; } }
@@ -218,9 +190,6 @@ namespace UnityEngine
         public Light light { get { return owner.light; } }
         public NetworkView networkView { get { return owner.networkView; } }
         public Collider collider { get { return owner.collider; } }
-        public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
-        public HingeJoint hingeJoint { get { return owner.hingeJoint; } }
-        public ConstantForce constantForce { get { return owner.constantForce; } }
     }
 
     public class Behaviour : Component
@@ -245,7 +214,7 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
@@ -253,24 +222,16 @@ namespace UnityEngine
             MethodInfo m = Host.FindMethod(GetType(), methodName);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return result is IEnumerator e ? Host.StartCoroutine(this, e, methodName) : null;
+            return result is IEnumerator e ? Host.StartCoroutine(this, e) : null;
         }
-        public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
-        public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, routine); }
-        public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 
-        public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            Host.StartCoroutine(this, Host.Invoking(this, methodName, time, repeatRate), "Invoke:" + methodName);
+            Host.StartCoroutine(this, Host.Invoking(this, methodName, time, repeatRate));
         }
-        public void CancelInvoke() { Host.StopCoroutines(this, "Invoke:"); }
-        public void CancelInvoke(string methodName) { Host.StopCoroutines(this, "Invoke:" + methodName); }
-        public bool IsInvoking(string methodName) { return Host.HasCoroutine(this, "Invoke:" + methodName); }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
@@ -280,7 +241,6 @@ namespace UnityEngine
     }
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Method)] public class RPC : Attribute { }
 }

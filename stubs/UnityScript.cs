@@ -12,23 +12,11 @@ namespace UnityScript.Lang
     public class Array : ArrayList
     {
         public Array() { }
-        public Array(params object[] items) : base(items) { }
-        public int length
-        {
-            get { return Count; }
-            set { if (value < Count) RemoveRange(value, Count - value); else while (Count < value) Add(null); }
-        }
-        public void Push(object value) { Add(value); }
-        public object Pop() { object v = this[Count - 1]; RemoveAt(Count - 1); return v; }
-        public object Shift() { object v = this[0]; RemoveAt(0); return v; }
-        public void Unshift(object value) { Insert(0, value); }
-        public System.Array ToBuiltin(Type type) { return ToArray(type); }
     }
 
     public static class Extensions
     {
         public static int get_length(System.Array a) { return a.Length; }
-        public static int get_length(string s) { return s.Length; }
     }
 
     public static class UnityRuntimeServices
