@@ -9,7 +9,6 @@ namespace UnityEngine
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static int targetFrameRate = -1;
         /// <summary>True once Quit was called: the host stops its player then.</summary>
         public static bool quitRequested { get; private set; }
 

@@ -9,9 +9,7 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f;
         public bool orthographic;
-        public Color backgroundColor = Color.black;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-        public int cullingMask = -1;
         [System.NonSerialized] Matrix4x4? customProjection;
 
         /// <summary>The first enabled camera tagged MainCamera.</summary>
@@ -74,6 +72,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1024, height = 768;
-        public static bool showCursor = true, fullScreen;
+        public static bool showCursor = true;
     }
 }

@@ -17,15 +17,9 @@ namespace UnityEngine
 
     public class GUIStyle
     {
-        public int fontSize;
-        public GUIStyleState normal = new GUIStyleState();
-        public TextAnchor alignment;
         public GUIStyle() { }
     }
-    public class GUIStyleState { public Color textColor = Color.white; }
-    public class GUIContent { public string text; }
     public class GUILayoutOption { }
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
     public static class GUI
     {
@@ -36,7 +30,7 @@ namespace UnityEngine
 
         /// <summary>What the last finished OnGUI pass showed.</summary>
         public static List<GuiItem> shown { get; private set; } = new List<GuiItem>();
-        public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+        public static Color color = Color.white;
         public static bool enabled = true;
 
         internal static void Reset() { pass = new List<GuiItem>(); shown = new List<GuiItem>(); groups.Clear(); click = nextClick = null; }

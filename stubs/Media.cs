@@ -16,7 +16,7 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object { public int width = 1, height = 1; }
+    public class Texture : Object { }
     public class Texture2D : Texture { public Texture2D() { } }
 
     public class Material : Object
@@ -30,7 +30,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true, castShadows = true, receiveShadows = true;
+        public bool enabled = true;
         public Material sharedMaterial = new Material();
         [System.NonSerialized] bool ownMaterial;
         /// <summary>This renderer's own material, copied from the shared one on first use as in the engine.</summary>
@@ -45,7 +45,6 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         [System.NonSerialized] public List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.zero };
-        public bool useWorldSpace = true;
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
     }
 
@@ -53,22 +52,19 @@ namespace UnityEngine
     {
         public string text = "";
         public Color color = Color.white;
-        public float characterSize = 1f;
     }
 
-    public enum LightType { Spot, Directional, Point }
     public class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 0.5f, range = 10f, spotAngle = 30f;
-        public LightType type = LightType.Point;
+        public float intensity = 0.5f;
     }
 
     public class ParticleEmitter : Component
     {
-        public bool emit = true, enabled = true;
+        public bool enabled = true;
         public Vector3 localVelocity, worldVelocity;
-        public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
+        public float minSize = 0.1f, maxSize = 0.1f;
         public int particleCount;
         public void Emit(int count) { particleCount += count; }
     }
@@ -77,8 +73,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop, playOnAwake = true;
-        public float pitch = 1f, volume = 1f;
+        public bool mute, loop;
+        public float pitch = 1f;
         [System.NonSerialized] float playingUntil = -1f;
         [System.NonSerialized] public int timesPlayed;
         /// <summary>Every clip played here or at a point, as the host can read it.</summary>

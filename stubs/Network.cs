@@ -14,7 +14,6 @@ namespace UnityEngine
     public enum NetworkConnectionError { NoError = 0, ConnectionFailed = 15, AlreadyConnectedToAnotherServer = -1 }
     public enum NetworkDisconnection { LostConnection = 20, Disconnected = 19 }
     public enum RPCMode { Server = 0, Others = 1, OthersBuffered = 5, All = 2, AllBuffered = 6 }
-    public enum NetworkStateSynchronization { Off, ReliableDeltaCompressed, Unreliable }
 
     public struct NetworkPlayer
     {
@@ -31,7 +30,6 @@ namespace UnityEngine
 
     public class NetworkView : Behaviour
     {
-        public NetworkStateSynchronization stateSynchronization = NetworkStateSynchronization.ReliableDeltaCompressed;
         public int group;
         [NonSerialized] internal NetworkPlayer ownerPlayer;
         public NetworkPlayer owner { get { return ownerPlayer; } }
@@ -60,9 +58,7 @@ namespace UnityEngine
         public static NetworkPlayer player { get; private set; }
         public static bool isServer { get { return peerType == NetworkPeerType.Server; } }
         public static bool isMessageQueueRunning = true;
-        public static int maxConnections;
         public static NetworkPlayer[] connections { get { return players.ToArray(); } }
-        public static double time { get { return Time.realtimeSinceStartup; } }
 
         internal static void Reset()
         {
@@ -78,7 +74,7 @@ namespace UnityEngine
         public static NetworkConnectionError InitializeServer(int connections, int listenPort, bool useNat = false)
         {
             if (peerType != NetworkPeerType.Disconnected) return NetworkConnectionError.AlreadyConnectedToAnotherServer;
-            maxConnections = connections; nextPlayer = 1;
+            nextPlayer = 1;
             player = new NetworkPlayer(0);
             peerType = NetworkPeerType.Server;
             SendAll("OnServerInitialized", null);

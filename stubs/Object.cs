@@ -102,8 +102,6 @@ namespace UnityEngine
         public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
         public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
         public T[] GetComponents<T>() where T : class { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
-        public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
-        public T GetComponentInChildren<T>() where T : class { return GetComponentInChildren(typeof(T)) as T; }
         public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
@@ -112,7 +110,6 @@ namespace UnityEngine
             return found.ToArray();
         }
         public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren(typeof(T)).Cast<T>().ToArray(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
         static void Collect(Transform t, Type type, bool includeInactive, List<Component> found)
         {
             if (!includeInactive && !t.gameObject.activeInHierarchy) return;
@@ -121,20 +118,10 @@ namespace UnityEngine
         }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Host.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessageUpwards(string methodName, object value = null)
-        {
-            for (Transform t = transform; t != null; t = t.parent) Host.Send(t.gameObject, methodName, value);
-        }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform t in transform.Hierarchy().ToArray()) Host.Send(t.gameObject, methodName, value);
         }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -144,9 +131,6 @@ namespace UnityEngine
         public Light light { get { return GetComponent<Light>(); } }
         public NetworkView networkView { get { return GetComponent<NetworkView>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-        public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
-        public ConstantForce constantForce { get { return GetComponent<ConstantForce>(); } }
 
         public static GameObject Find(string name)
         {
@@ -163,8 +147,6 @@ namespace UnityEngine
             }
             return Host.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
     }
 
     public class Component : Object
@@ -210,7 +192,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        public bool useGUILayout = true;
 
         public static void print(object message) { Debug.Log(message); }
 
@@ -223,11 +204,6 @@ namespace UnityEngine
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
             return result is IEnumerator e ? Host.StartCoroutine(this, e) : null;
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Host.StartCoroutine(this, Host.Invoking(this, methodName, time, repeatRate));
         }
     }
 

@@ -10,16 +10,14 @@ namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
     public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
     public class Rigidbody : Component
     {
         public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
-        public bool useGravity = true, isKinematic, detectCollisions = true;
+        public bool useGravity = true, isKinematic;
         public Vector3 velocity, angularVelocity;
         public RigidbodyInterpolation interpolation;
-        public RigidbodyConstraints constraints;
         [NonSerialized] Vector3 force, torque, impulse, angularImpulse;
         [NonSerialized] bool sleeping;
 
@@ -50,7 +48,6 @@ namespace UnityEngine
                 case ForceMode.VelocityChange: impulse += f; break;
             }
         }
-        public void AddRelativeForce(Vector3 f) { AddRelativeForce(f, ForceMode.Force); }
         public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
         public void AddRelativeForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeForce(new Vector3(x, y, z), mode); }
 
@@ -86,34 +83,16 @@ namespace UnityEngine
             velocity *= Mathf.Clamp01(1f - drag * dt);
             angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
             if (angularVelocity.magnitude > maxAngularVelocity) angularVelocity = angularVelocity.normalized * maxAngularVelocity;
-            velocity = Freeze(velocity, RigidbodyConstraints.FreezePositionX);
-            angularVelocity = Freeze(angularVelocity, RigidbodyConstraints.FreezeRotationX);
             transform.position += velocity * dt;
             float w = angularVelocity.magnitude;
             if (w > 0f) transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, angularVelocity / w) * transform.rotation;
         }
-        Vector3 Freeze(Vector3 v, RigidbodyConstraints firstFlag)
-        {
-            int f = (int)firstFlag;
-            if (((int)constraints & f) != 0) v.x = 0f;
-            if (((int)constraints & (f << 1)) != 0) v.y = 0f;
-            if (((int)constraints & (f << 2)) != 0) v.z = 0f;
-            return v;
-        }
     }
-
-    public class ConstantForce : Behaviour
-    {
-        public Vector3 force, relativeForce, torque, relativeTorque;
-    }
-
-    public class PhysicMaterial : Object { public float dynamicFriction = 0.6f, staticFriction = 0.6f; }
 
     public class Collider : Component
     {
         public bool isTrigger;
         public bool enabled = true;
-        public PhysicMaterial material;
 
         public Rigidbody attachedRigidbody
         {
@@ -144,24 +123,11 @@ namespace UnityEngine
         public Vector3 center, size = Vector3.one;
         internal override Bounds LocalBox { get { return new Bounds(center, size); } }
     }
-    public class SphereCollider : Collider
-    {
-        public Vector3 center; public float radius = 0.5f;
-        internal override Bounds LocalBox { get { return new Bounds(center, Vector3.one * radius * 2f); } }
-    }
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center; public float radius = 0.5f, height = 2f; public int direction = 1;
-        internal override Bounds LocalBox
-        {
-            get { Vector3 s = Vector3.one * radius * 2f; s[direction] = Mathf.Max(height, radius * 2f); return new Bounds(center, s); }
-        }
-    }
     public class MeshCollider : Collider { }
 
     public class CharacterController : Collider
     {
-        public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f;
+        public float radius = 0.5f, height = 2f;
         public Vector3 center;
         public Vector3 velocity { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
@@ -223,7 +189,7 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        public const int DefaultRaycastLayers = ~4, IgnoreRaycastLayer = 4;
+        public const int DefaultRaycastLayers = ~4;
         /// <summary>How near two boxes count as touching, so a body resting on another stays in contact.</summary>
         const float Skin = 0.01f;
         static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
@@ -261,12 +227,6 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var all = Host.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
-            foreach (ConstantForce cf in all.OfType<ConstantForce>().Where(c => c.enabled))
-            {
-                Rigidbody r = cf.GetComponent<Rigidbody>();
-                if (r == null) continue;
-                r.AddForce(cf.force); r.AddRelativeForce(cf.relativeForce); r.AddTorque(cf.torque); r.AddRelativeTorque(cf.relativeTorque);
-            }
             foreach (Joint j in all.OfType<Joint>()) j.Drive(dt);
             foreach (Rigidbody r in all.OfType<Rigidbody>()) r.Step(dt);
             foreach (Joint j in all.OfType<Joint>()) j.Limit();
@@ -386,10 +346,6 @@ namespace UnityEngine
         {
             return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(new Ray(origin, direction), out RaycastHit h, distance, layerMask);
-        }
     }
 
     public struct JointMotor { public float targetVelocity, force; public bool freeSpin; }
@@ -497,7 +453,7 @@ namespace UnityEngine
     public class ConfigurableJoint : Joint
     {
         public Quaternion targetRotation = Quaternion.identity;
-        public Vector3 targetPosition, secondaryAxis = Vector3.up;
+        public Vector3 targetPosition;
         public JointDrive xDrive, yDrive, zDrive, angularXDrive, angularYZDrive, slerpDrive;
         public RotationDriveMode rotationDriveMode;
 
