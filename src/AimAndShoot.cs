@@ -34,7 +34,7 @@ public class AimAndShoot : MonoBehaviour
     {
         float CurrentAimX;
         float CurrentAimY;
-        Quaternion aimTo = new Quaternion();
+        Quaternion aimTo = Quaternion.identity;
         if (Input.GetButton("RB")) {
             CurrentAimX = Input.GetAxis("RAnalX") * maxAngle;
             CurrentAimY = Input.GetAxis("RAnalY") * maxAngle;

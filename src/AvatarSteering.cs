@@ -49,9 +49,10 @@ public class AvatarSteering : MonoBehaviour
 				this.moveDirection.y = this.jumpSpeed;
 			}
 		}
-		if (this.moveDirection != Vector3.zero)
+		Vector3 facing = new Vector3(this.moveDirection.x, 0f, this.moveDirection.z);
+		if (facing != Vector3.zero)
 		{
-			base.transform.rotation = Quaternion.LookRotation(this.moveDirection);
+			base.transform.rotation = Quaternion.LookRotation(facing);
 		}
 		this.moveDirection.y = this.moveDirection.y - this.gravity * Time.deltaTime;
 		this.controller.Move(this.moveDirection * Time.deltaTime);

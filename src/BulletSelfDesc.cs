@@ -23,7 +23,7 @@ public class BulletSelfDesc : MonoBehaviour
         Destroy(gameObject);
     }
 
-    public new virtual void OnCollisionEnter(object other)
+    public new virtual void OnCollisionEnter(Collision other)
     {
         Destroy(gameObject);
     }

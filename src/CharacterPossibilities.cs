@@ -57,14 +57,18 @@ public class CharacterPossibilities : MonoBehaviour
 	public virtual void ccMove()
 	{
 		Vector3 vector = new Vector3(Input.GetAxis("Horizontal"), this.jumpValue, Input.GetAxis("Vertical"));
-		vector = vector * this.moveSpeed * Time.deltaTime;
+		vector = vector * this.moveSpeed;
+		if (this.jumpValue > 0)
+		{
+			this.jumpValue = (int)((float)this.jumpValue - (float)this.gravity * Time.deltaTime);
+		}
 		if (this.simpleMove)
 		{
 			this.contr.SimpleMove(vector);
 		}
 		else
 		{
-			this.contr.Move(vector);
+			this.contr.Move(vector * Time.deltaTime);
 		}
 	}
 

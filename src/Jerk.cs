@@ -53,8 +53,8 @@ public class Jerk : MonoBehaviour {
 			foreach(Rigidbody rb in focus){
 				rb.AddForce(movingDirection*strengthContinous);
 			}
+			wzgledemTrans.rigidbody.AddForce(-movingDirection*strengthContinous);
 		}
-		wzgledemTrans.rigidbody.AddForce(-movingDirection*strengthContinous);
 	}
 	
 	public void GetDirection(){

@@ -12,6 +12,7 @@ public class LOBBY : MonoBehaviour {
 	
 	//GUI Specific variables
 	private bool enableGUI = false;
+	private System.Collections.Generic.List<NetworkPlayer> readyPlayers = new System.Collections.Generic.List<NetworkPlayer>();
 	private bool ready = false;
 	private string ready_text = "I'm not ready";
 	private Rect rect_readyButton = new Rect(105,45,87,22);
@@ -23,9 +24,15 @@ public class LOBBY : MonoBehaviour {
 
 	public void OnServerInitialized ()
 	{
+		enableGUI = true;
 		connectedCount = 0;
 		readyCount = 0;
 		networkView.RPC("AddConnectedCount",RPCMode.AllBuffered);
+	}
+	
+	public void OnConnectedToServer ()
+	{
+		enableGUI = true;
 	}
 	
 	public void OnPlayerConnected(NetworkPlayer player)
@@ -37,6 +44,11 @@ public class LOBBY : MonoBehaviour {
     {
 		Network.RemoveRPCs(player);
 		networkView.RPC("DeductConnectedCount",RPCMode.AllBuffered);
+		//a ready player who leaves is counted out; RemoveRPCs took back its buffered AddReadyCount
+		if (readyPlayers.Remove(player)) {
+			readyCount --;
+			networkView.RPC("DeductReadyCount",RPCMode.Others);
+		}
     }
 
 /* GUI METHOD */
@@ -91,15 +103,17 @@ public class LOBBY : MonoBehaviour {
     }
 	
 	[RPC] 
-    public void AddReadyCount()
+    public void AddReadyCount(NetworkMessageInfo info)
     {
         readyCount ++;
+        readyPlayers.Add(info.sender);
     }
 	
 	[RPC] 
-    public void DeductReadyCount()
+    public void DeductReadyCount(NetworkMessageInfo info)
     {
         readyCount --;
+        readyPlayers.Remove(info.sender);
     }
 	
 	[RPC] 

@@ -32,6 +32,7 @@ public class Steering : MonoBehaviour
     public virtual void Dismount()
     {
         this.steeringEnabled = false;
+        this.flightDirection = Vector3.zero;
     }
 
     public virtual void SimpleSteering()

@@ -24,8 +24,8 @@ public class SuperScript_everythingCjeyed : MonoBehaviour {
 			
 			drive = joint.angularXDrive; drive.positionSpring = targetStrength; joint.angularXDrive = drive;
 			drive = joint.angularYZDrive; drive.positionSpring = targetStrength; joint.angularYZDrive = drive;
-			joint.targetPosition = m1.position;
-			joint.targetRotation = m1.rotation;
+			joint.targetPosition = r1.InverseTransformPoint(m1.position);
+			joint.targetRotation = Quaternion.Inverse(m1.rotation) * r1.rotation;
 	
 			var joint2 = r2.GetComponent<ConfigurableJoint> ();
 			
@@ -35,8 +35,8 @@ public class SuperScript_everythingCjeyed : MonoBehaviour {
 			
 			drive = joint2.angularXDrive; drive.positionSpring = targetStrength; joint2.angularXDrive = drive;
 			drive = joint2.angularYZDrive; drive.positionSpring = targetStrength; joint2.angularYZDrive = drive;
-			joint2.targetPosition = m2.position;
-			joint2.targetRotation = m2.rotation;
+			joint2.targetPosition = r2.InverseTransformPoint(m2.position);
+			joint2.targetRotation = Quaternion.Inverse(m2.rotation) * r2.rotation;
 			var joint3 = r3.GetComponent<ConfigurableJoint> ();
 			
 
@@ -46,8 +46,8 @@ public class SuperScript_everythingCjeyed : MonoBehaviour {
 			
 			drive = joint3.angularXDrive; drive.positionSpring = targetStrength; joint3.angularXDrive = drive;
 			drive = joint3.angularYZDrive; drive.positionSpring = targetStrength; joint3.angularYZDrive = drive;
-			joint3.targetPosition = m3.position;
-			joint3.targetRotation = m3.rotation;
+			joint3.targetPosition = r3.InverseTransformPoint(m3.position);
+			joint3.targetRotation = Quaternion.Inverse(m3.rotation) * r3.rotation;
 		}
 	}
 }

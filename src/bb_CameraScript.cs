@@ -24,7 +24,7 @@ public class bb_CameraScript : MonoBehaviour
         Vector3 position = this.transform.position;
         mousePosition.z = position.z;
         Vector3 dir = (mousePosition - position).normalized;
-        this.transform.Translate(((dir * this.speed) * Time.deltaTime));
+        this.transform.Translate(((dir * this.speed) * Time.deltaTime), Space.World);
         Debug.DrawLine(this.transform.position, mousePosition, Color.yellow);
     }
 

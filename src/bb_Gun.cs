@@ -38,7 +38,7 @@ public class bb_Gun : MonoBehaviour
 
     public virtual void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        if ((!this.secondPlayer && Input.GetMouseButtonDown(0)) || Input.GetButtonDown(this.litButtonX))
             this.Shoot();
     }
 

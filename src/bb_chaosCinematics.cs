@@ -50,7 +50,7 @@ public class bb_chaosCinematics : MonoBehaviour
     public virtual void CameraFollow()
     {
         Vector3 watchedPosition;
-        Vector3 reposition = new Vector3();
+        Vector3 reposition = this.transform.position;
         if (watched)
         {
             watchedPosition = watched.position;

@@ -62,9 +62,9 @@ public class be : MonoBehaviour
                 if (v >= 0.5f) boolRows.Add(true);
                 else boolRows.Add(false);
             }
-            // Appends the left cells in reverse without the centre, so random a, b, c become a b c
-            // b a.
-            for (i = half - 1; i > 0; i--)
+            // Appends the left cells in reverse without the centre of an odd width, so random a, b, c
+            // become a b c b a, and a, b of width 4 become a b b a.
+            for (i = totalRows - half; i > 0; i--)
             {
                 boolRows.Add(boolRows[i - 1]);
             }

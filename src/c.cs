@@ -22,6 +22,6 @@ public class c : MonoBehaviour
 		{
 			this.rigidbody.AddRelativeForce(base.transform.up * this.jumpForce, ForceMode.Impulse);
 		}
-		base.transform.Translate(rhs + lhs);
+		base.transform.Translate(rhs + lhs, Space.World);
 	}
 }

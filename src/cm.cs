@@ -28,12 +28,12 @@ public class cm : MonoBehaviour {
 			Input.GetAxis ("Vertical"));
 	
 	
-		moveDirection = moveDirection * moveSpeed * Time.deltaTime;
+		moveDirection = moveDirection * moveSpeed;
 
 		if (simpleMove)
 			controller.SimpleMove(moveDirection);
 		else
-		controller.Move(moveDirection);
+		controller.Move(moveDirection * Time.deltaTime);
 	
 	}
 }

@@ -20,7 +20,7 @@ public Transform flashPrefab;
 public Transform smokeFire;
 
 public void Update () {
-if (Input.GetMouseButtonDown(0)) { 
+if (Input.GetMouseButtonDown(0) && timerSaysYes) { 
 Shoot();
 timerSaysYes = false;
 StartCoroutine(DelayShot());

@@ -38,6 +38,7 @@ public class p : MonoBehaviour {
 
 	public void Roll(float scale){
 		for(int i = 0; i < hjs.Length; i++){
+			if(!hjs[i]) continue;
 			if(i == 3 || i == 5){ //do przodu sa Ujemne
 				float a = -scale*maxAng;
 		

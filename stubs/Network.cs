@@ -26,7 +26,7 @@ namespace UnityEngine
         public override string ToString() { return index.ToString(); }
     }
 
-    public struct NetworkMessageInfo { }
+    public struct NetworkMessageInfo { public NetworkPlayer sender; }
 
     public class NetworkView : Behaviour
     {
@@ -40,7 +40,7 @@ namespace UnityEngine
             bool here = mode == RPCMode.All || mode == RPCMode.AllBuffered || mode == RPCMode.Server && Network.isServer;
             if (((int)mode & 4) != 0) Network.buffered.Add(new Network.BufferedRpc { view = this, name = name, args = args, sender = Network.player, group = group });
             if (mode != RPCMode.Server || !Network.isServer) Network.Send(this, name, args);
-            if (here) Network.Run(this, name, args);
+            if (here) Network.Run(this, name, args, Network.player);
         }
     }
 
@@ -124,7 +124,7 @@ namespace UnityEngine
         public static void ReceiveRPC(NetworkView view, string name, RPCMode mode, NetworkPlayer sender, params object[] args)
         {
             if (((int)mode & 4) != 0) buffered.Add(new BufferedRpc { view = view, name = name, args = args, sender = sender, group = view.group });
-            if (mode != RPCMode.Server || isServer) Run(view, name, args);
+            if (mode != RPCMode.Server || isServer) Run(view, name, args, sender);
         }
 
         internal static void Send(NetworkView view, string name, object[] args)
@@ -132,10 +132,10 @@ namespace UnityEngine
             if (peerType != NetworkPeerType.Disconnected) sent.Add(new SentRpc { view = view, name = name, args = args });
         }
 
-        internal static void Run(NetworkView view, string name, object[] args)
+        internal static void Run(NetworkView view, string name, object[] args, NetworkPlayer sender)
         {
             if (view == null || view.destroyed) return;
-            var info = new NetworkMessageInfo();
+            var info = new NetworkMessageInfo { sender = sender };
             foreach (MonoBehaviour mb in view.gameObject.GetComponents<MonoBehaviour>())
             {
                 MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

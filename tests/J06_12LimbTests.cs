@@ -34,6 +34,28 @@ public class J06_12LimbTests : Scene
     }
 
     [Fact]
+    public void J06_Jerk_throws_the_forearm_at_the_cursor_and_holds_the_torso_back_only_while_the_mouse_is_held()
+    {
+        FlatCamera();
+        GameObject torso = Free("torso", Vector3.zero), forearm = Free("forearm", new Vector3(1, 0, 0));
+        var jerk = Obj("player", Vector3.zero, typeof(Jerk)).GetComponent<Jerk>();
+        jerk.przedramiona = new[] { forearm.rigidbody };
+        jerk.focus = new Rigidbody[1];
+        jerk.wzgledemTrans = torso.transform;
+        Device.mousePosition = Px(3, 0);
+        Host.Frames(5);
+        Assert.Equal(Vector3.zero, torso.rigidbody.velocity);
+        Device.SetMouseButton(0, true);
+        Host.Frames(5);
+        Assert.True(forearm.rigidbody.velocity.x > 0f && torso.rigidbody.velocity.x < 0f);
+        Device.SetMouseButton(0, false);
+        Host.Frame();
+        Vector3 held = torso.rigidbody.velocity;
+        Host.Frames(5);
+        Assert.Equal(held, torso.rigidbody.velocity);
+    }
+
+    [Fact]
     public void J07_holding_L_pushes_the_arm_along_the_left_stick_against_the_torso()
     {
         GameObject torso = Free("torso", Vector3.zero), arm = Free("arm", new Vector3(1, 0, 0));
@@ -183,5 +205,29 @@ public class J06_12LimbTests : Scene
         Device.Press("b");
         Host.Frames(30);
         Assert.True(limb.transform.position.y < 1f);
+    }
+
+    [Fact]
+    public void J11_Return_drives_each_configurable_limb_onto_its_marker()
+    {
+        var driver = Obj("player", Vector3.zero, typeof(SuperScript_everythingCjeyed)).GetComponent<SuperScript_everythingCjeyed>();
+        Transform[] limbs = new Transform[3], marks = new Transform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            limbs[i] = Free("limb" + i, new Vector3(4 + 2 * i, 1, 0)).transform;
+            limbs[i].gameObject.AddComponent<ConfigurableJoint>();
+            marks[i] = Obj("mark" + i, new Vector3(5 + 2 * i, 2, 0)).transform;
+            marks[i].rotation = Quaternion.Euler(0, 0, 30);
+        }
+        driver.r1 = limbs[0]; driver.r2 = limbs[1]; driver.r3 = limbs[2];
+        driver.m1 = marks[0]; driver.m2 = marks[1]; driver.m3 = marks[2];
+        Host.Frame();
+        Device.Press(KeyCode.Return);
+        Host.Frames(150);
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.True((limbs[i].position - marks[i].position).magnitude < 0.05f);
+            Assert.True(Quaternion.Angle(limbs[i].rotation, marks[i].rotation) < 1f);
+        }
     }
 }

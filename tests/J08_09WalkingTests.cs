@@ -37,8 +37,10 @@ public class J08_09WalkingTests : Scene
         Device.Release("Jump");
         Assert.True(walker.transform.position.y > 2f);
         Assert.False(controller.isGrounded);
+        // In the air it keeps facing level the way it walked, neither up nor down.
+        Assert.Equal(1f, walker.transform.forward.z, 3);
         Host.Frames(60);
-        // The capsule stays upright while the avatar faces its fall, so it lands on the floor, not in it.
+        Assert.Equal(1f, walker.transform.forward.z, 3);
         Assert.Equal(1f, walker.transform.position.y, 3);
         Assert.True(controller.isGrounded);
     }
@@ -64,7 +66,7 @@ public class J08_09WalkingTests : Scene
     }
 
     [Fact]
-    public void J8_simple_move_falls_from_the_air_onto_the_ground()
+    public void J8_simple_move_falls_onto_the_ground_and_walks_at_its_speed_and_a_jump_rises_then_stops()
     {
         Floor();
         GameObject walker = Walker(typeof(CharacterPossibilities), 5f);
@@ -77,7 +79,29 @@ public class J08_09WalkingTests : Scene
         Assert.True(controller.isGrounded);
         Device.SetAxis("Horizontal", 1);
         Host.Frames(20);
-        Assert.True(walker.transform.position.x > 0f);
+        Assert.Equal(1.2f, walker.transform.position.x, 2); // moveSpeed 3 a second for 0.4 s
+        // In Move mode a jump rises while its value runs down, then holds its height.
+        Device.SetAxis("Horizontal", 0);
+        var possibilities = walker.GetComponent<CharacterPossibilities>();
+        possibilities.simpleMove = false;
+        possibilities.Jump();
+        Host.Frames(20);
+        float top = walker.transform.position.y;
+        Assert.True(top > 2f);
+        Host.Frames(20);
+        Assert.Equal(top, walker.transform.position.y);
+    }
+
+    [Fact]
+    public void J8_c_moves_along_the_cameras_right_whichever_way_it_faces()
+    {
+        MainCamera(new Vector3(0, 0, -10));
+        GameObject ball = Obj("ball", Vector3.zero, typeof(Rigidbody), typeof(c));
+        ball.rigidbody.useGravity = false;
+        ball.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Device.SetAxis("Horizontal", 1);
+        Host.Frames(10);
+        Assert.True((ball.transform.position - new Vector3(2, 0, 0)).magnitude < 0.001f); // speed 10 for 0.2 s
     }
 
     [Fact]
@@ -153,14 +177,14 @@ public class J08_09WalkingTests : Scene
         Assert.Equal(Vector3.zero, cube.movingDirection);
         Assert.True(seat.rigidbody.velocity.x > 0f);
         Host.Frames(20);
-        Assert.True(seat.transform.position.x > 1.1f);
+        Assert.True(seat.transform.position.x > 1.02f);
         Assert.True(cube.enableSteering);
         Host.Frame();
         Assert.Equal(1f, cube.movingDirection.x);
-        // Once the rider has left, the right stick no longer steers the seat.
+        // Once the rider has left, the right stick no longer steers the seat, nor does its last push go on.
         float vx = seat.rigidbody.velocity.x;
         Device.SetAxis("RAnalX", -1);
         Host.Frames(20);
-        Assert.True(seat.rigidbody.velocity.x >= vx);
+        Assert.Equal(vx, seat.rigidbody.velocity.x, 4);
     }
 }

@@ -46,16 +46,64 @@ public class J13_17WeaponTests : Scene
     }
 
     [Fact]
-    public void J13_ShootGunPC_ignores_clicks_until_delayShot_has_passed()
+    public void J13_ShootGunPC_and_gun3d_ignore_clicks_until_delayShot_has_passed()
     {
+        MainCamera(new Vector3(0, 0, -10));
         PcGun().delayShot = 0.5f;
+        var gun = Obj("Gun3d", new Vector3(5, 2, 0), typeof(gun3d)).GetComponent<gun3d>();
+        gun.delayShot = 0.5f;
+        gun.bullet = Prefab("Bullet3d", typeof(bulletismo3d)).transform;
+        gun.smokeFire = Prefab("Smoke", typeof(inkSparks)).transform;
         Host.Frame();
         Click();
         Click();
         Assert.Equal(1, Count("Bullet(Clone)"));
+        Assert.Equal(1, Count("Bullet3d(Clone)"));
         Host.Frames(25);
         Click();
         Assert.Equal(2, Count("Bullet(Clone)"));
+        Assert.Equal(2, Count("Bullet3d(Clone)"));
+    }
+
+    [Fact]
+    public void J13_two_bb_Guns_fire_each_on_its_own_players_button()
+    {
+        Transform smoke = Prefab("Smoke", typeof(inkSparks)).transform;
+        var guns = new bb_Gun[2];
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject go = Obj("Gun" + i, new Vector3(5 * i, 2, 0), typeof(Rigidbody), typeof(bb_Gun));
+            go.rigidbody.useGravity = false;
+            guns[i] = go.GetComponent<bb_Gun>();
+            guns[i].bullet = Prefab("Bullet" + i, typeof(Bulletismo)).transform;
+            guns[i].smokeFire = smoke;
+        }
+        guns[1].secondPlayer = true;
+        Host.Frame();
+        Click();
+        Assert.Equal(1, Count("Bullet0(Clone)"));
+        Assert.Equal(0, Count("Bullet1(Clone)"));
+        Device.Press("ButtonX2");
+        Host.Frame();
+        Assert.Equal(1, Count("Bullet0(Clone)"));
+        Assert.Equal(1, Count("Bullet1(Clone)"));
+    }
+
+    [Fact]
+    public void J13_AimAndShoot_aims_with_the_right_stick_while_RB_is_held_settles_straight_and_fires_forward()
+    {
+        GameObject weapon = Obj("weapon", new Vector3(0, 2, 0), typeof(Weapons));
+        weapon.GetComponent<Weapons>().ammo = Prefab("Ammo", typeof(Rigidbody)).transform;
+        Obj("player", Vector3.zero, typeof(AimAndShoot)).GetComponent<AimAndShoot>().weapon = weapon.transform;
+        Device.Press("RB");
+        Device.SetAxis("RAnalX", 1);
+        Host.Frames(150);
+        Assert.True(Quaternion.Angle(weapon.transform.localRotation, Quaternion.Euler(0, 45, 0)) < 1f);
+        Device.Release("RB");
+        Host.Frames(150);
+        Assert.True(Quaternion.Angle(weapon.transform.localRotation, Quaternion.identity) < 1f);
+        Click();
+        Assert.True(GameObject.Find("Ammo(Clone)").rigidbody.velocity.z > 30f);
     }
 
     [Fact]

@@ -28,6 +28,17 @@ public class J24_28CameraLevelTests : Scene
     }
 
     [Fact]
+    public void J24_bb_chaosCinematics_closes_on_the_watched_player_and_stops_near_him()
+    {
+        Camera cam = Cam();
+        cam.gameObject.AddComponent<bb_chaosCinematics>().watched = Obj("player", new Vector3(10, 0, 0)).transform;
+        Host.Frames(400);
+        Vector3 p = cam.transform.position;
+        Assert.InRange(p.x, 7f, 7.3f);
+        Assert.Equal(-10f, p.z);
+    }
+
+    [Fact]
     public void ObliqueNear_moves_the_near_clip_plane_onto_the_plane_object_before_culling()
     {
         Camera cam = Cam();
@@ -99,20 +110,26 @@ public class J24_28CameraLevelTests : Scene
             GameObject block = Obj("Block", new Vector3(0, -50, 0), typeof(MeshRenderer));
             Obj("builder", Vector3.zero, typeof(be)).GetComponent<be>().buildingBlock = block.transform;
         });
+        // Each figure of width w lies in its own slot, w + 1 wide and high, mirrored about its middle.
+        System.Action<int> check = w =>
+        {
+            GameObject[] built = Named("Block(Clone)");
+            Assert.NotEmpty(built);
+            foreach (var figure in built.GroupBy(b => ((int)Mathf.Floor(b.transform.position.x / (w + 1f)), (int)Mathf.Ceil(b.transform.position.y / (w + 1f)))))
+            {
+                float left = figure.Key.Item1 * (w + 1f);
+                Assert.Single(figure.Select(b => b.renderer.material.color).Distinct());
+                foreach (GameObject b in figure)
+                {
+                    Vector3 mirror = new Vector3(2f * left + w - 1f - b.transform.position.x, b.transform.position.y, 0);
+                    Assert.Contains(figure, o => o.transform.position == mirror);
+                }
+            }
+        };
         Host.LoadLevel("blocks");
         Host.Frame();
         GameObject[] blocks = Named("Block(Clone)");
-        Assert.NotEmpty(blocks);
-        foreach (var figure in blocks.GroupBy(b => ((int)Mathf.Floor(b.transform.position.x / 6f), (int)Mathf.Ceil(b.transform.position.y / 6f))))
-        {
-            float left = figure.Key.Item1 * 6f;
-            Assert.Single(figure.Select(b => b.renderer.material.color).Distinct());
-            foreach (GameObject b in figure)
-            {
-                Vector3 mirror = new Vector3(2f * left + 4f - b.transform.position.x, b.transform.position.y, 0);
-                Assert.Contains(figure, o => o.transform.position == mirror);
-            }
-        }
+        check(5);
         GUI.Click("ReGenerate");
         Host.Frames(2);
         Assert.All(blocks, b => Assert.False(b));
@@ -120,6 +137,16 @@ public class J24_28CameraLevelTests : Scene
         GUI.Click("Exit");
         Host.Frame();
         Assert.True(Application.quitRequested);
+        Host.RegisterLevel("even", () =>
+        {
+            GameObject block = Obj("Block", new Vector3(0, -50, 0), typeof(MeshRenderer));
+            var builder = Obj("builder", Vector3.zero, typeof(be)).GetComponent<be>();
+            builder.buildingBlock = block.transform;
+            builder.totalRows = builder.totalCollumns = 4;
+        });
+        Host.LoadLevel("even");
+        Host.Frame();
+        check(4);
     }
 
     [Fact]

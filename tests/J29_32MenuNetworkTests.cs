@@ -162,6 +162,14 @@ public class J29_32MenuNetworkTests : Scene
         Network.ConnectRemotePlayer();
         Host.Frame();
         Assert.Equal(2, lobby.connectedCount);
+        // The lobby shows its counts and a button that counts this peer ready and back.
+        Assert.Contains(GUI.shown, i => i.kind == "TextField" && i.text == "2 players connected");
+        Assert.True(GUI.Click("I'm not ready"));
+        Host.Frames(2);
+        Assert.Equal(1, lobby.readyCount);
+        Assert.True(GUI.Click("I'm ready"));
+        Host.Frame();
+        Assert.Equal(0, lobby.readyCount);
         Assert.Equal(new[] { "Connection status: Server!", "Connections: 1" }, Labels().Take(2));
         Assert.StartsWith("Ping to first player: ", Labels()[2]);
         // A shot fires here and is sent to the other peers as this peer's.
@@ -195,6 +203,7 @@ public class J29_32MenuNetworkTests : Scene
         Assert.Equal("Match", Application.loadedLevelName);
         Assert.NotNull(GameObject.Find("Player(Clone)/Ragdoll 2d PC").GetComponent<torquePC>());
         Assert.Equal("Connection status: Client!", Labels()[0]);
+        Assert.Contains(GUI.shown, i => i.kind == "Button" && i.text == "I'm not ready");
         Assert.StartsWith("Ping to server: ", Labels()[1]);
     }
 
@@ -221,6 +230,8 @@ public class J29_32MenuNetworkTests : Scene
         Assert.False(theirs);
         Assert.True(mine);
         Assert.Equal(1, lobby.connectedCount);
+        Assert.Equal(0, lobby.readyCount); // the other peers are told too
+        Assert.Single(Network.sent, r => r.name == "DeductReadyCount");
         Assert.Equal(3, Network.bufferedRPCCount); // the two joins and the leave
     }
 }
