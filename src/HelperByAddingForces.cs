@@ -17,7 +17,7 @@ public class HelperByAddingForces : MonoBehaviour
     private object xInputEndDrag;
     private int modifier;
     private bool dragDirectionSelected;
-    private int hitDistance;
+    private float hitDistance;
     public int strength;
     private LineRenderer lr;
     private bool addForce;
@@ -27,6 +27,7 @@ public class HelperByAddingForces : MonoBehaviour
         toggleForceTorque = true;
         modifier = 1;
         strength = 10;
+        twistDirection = Vector3.zero;
     }
 
     public virtual void Start()
@@ -64,7 +65,7 @@ public class HelperByAddingForces : MonoBehaviour
                 dragging = true;
                 dragStarted = hit.point;
                 print("started dragging");
-                hitDistance = (int) hit.distance;
+                hitDistance = hit.distance;
             }
         }
 

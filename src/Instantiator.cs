@@ -33,13 +33,13 @@ public void Update () {
 
 public void InstantiatePlayers()
 {
-if(finalSelectedOptionP1 == 1) player1 = (Transform)Instantiate(player1KeyboardPrefab, p1StartingPlace, Quaternion.Euler(Vector3.right));
-else if (finalSelectedOptionP1 == 2) player1 = (Transform)Instantiate(player1GamePadPrefab, p1StartingPlace, Quaternion.identity);
-else if (finalSelectedOptionP1 == 3) player1 = (Transform)Instantiate(player1GamePadPrefab, p1StartingPlace, Quaternion.identity);
+if(finalSelectedOptionP1 == 1) player1 = (Transform)Instantiate(player1KeyboardPrefab, p1StartingPlace, p1StartingRotation);
+else if (finalSelectedOptionP1 == 2) player1 = (Transform)Instantiate(player1GamePadPrefab, p1StartingPlace, p1StartingRotation);
+else if (finalSelectedOptionP1 == 3) player1 = (Transform)Instantiate(player1GamePadPrefab, p1StartingPlace, p1StartingRotation);
 
-if(finalSelectedOptionP2 == 1) player2 = (Transform)Instantiate(player2KeyboardPrefab, p2StartingPlace, Quaternion.identity);
-else if (finalSelectedOptionP2 == 2) player2 = (Transform)Instantiate(player2GamePadPrefab, p2StartingPlace, Quaternion.identity);
-else if (finalSelectedOptionP2 == 3) player2 = (Transform)Instantiate(player2GamePadPrefab, p2StartingPlace, Quaternion.identity);
+if(finalSelectedOptionP2 == 1) player2 = (Transform)Instantiate(player2KeyboardPrefab, p2StartingPlace, p2StartingRotation);
+else if (finalSelectedOptionP2 == 2) player2 = (Transform)Instantiate(player2GamePadPrefab, p2StartingPlace, p2StartingRotation);
+else if (finalSelectedOptionP2 == 3) player2 = (Transform)Instantiate(player2GamePadPrefab, p2StartingPlace, p2StartingRotation);
 
 (Camera.main.transform.GetComponent("KameraFollow") as KameraFollow).watched = GameObject.Find("Ragdoll 2d PC/TORSO_low").transform;
 

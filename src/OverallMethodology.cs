@@ -49,6 +49,7 @@ public class OverallMethodology : MonoBehaviour
                                     myPlayerMask))
                 {
                     var q = Instantiate(rigidbodyDragger, hit.point, Quaternion.identity) as Transform;
+                    rigidbodyDraggers.Add(q);
                 }
                 UnfreezeEverything();
             }

@@ -59,7 +59,7 @@ public class PostureControl : MonoBehaviour {
 			ZwinSie(true);
 			yield return new WaitForSeconds(delaySeconds);	
 			for(int i = 0; i < hjs.Length; i++){
-				hjs[i].useSpring = false;
+				if(hjs[i]) hjs[i].useSpring = false;
 			}
 		}
 	}
@@ -77,6 +77,7 @@ public class PostureControl : MonoBehaviour {
 
 	public void ZwinSie(bool modif){
 		for(int i = 0; i < hjs.Length; i++){
+			if(!hjs[i]) continue;
 			hjs[i].useSpring = true;
 			
 			

@@ -210,7 +210,7 @@ public class RoofFadeOut : MonoBehaviour
 		if (this.selected.Count > 0)
 		{
 			MonoBehaviour.print(this.prevSel.Count);
-			this.prevSel = this.selected;
+			this.prevSel = new ArrayList(this.selected);
 			MonoBehaviour.print(this.prevSel.Count);
 			this.selected.Clear();
 		}
@@ -237,7 +237,7 @@ public class RoofFadeOut : MonoBehaviour
 				}
 				j++;
 			}
-			this.toFadeIn = this.prevSel;
+			this.toFadeIn = new ArrayList(this.prevSel);
 			this.prevSel.Clear();
 		}
 	}

@@ -14,7 +14,7 @@ public class Window_break : MonoBehaviour
         Destroy(colli);
         Transform newSub = substitute[UnityEngine.Random.Range(0, Extensions.get_length(substitute))];
         Quaternion rotat = Quaternion.Euler(new Vector3(0, 0, UnityEngine.Random.Range(1, 4) * 90));
-        Instantiate(newSub, pos, transform.rotation);
+        Instantiate(newSub, pos, transform.rotation * rotat);
         Destroy(gameObject);
     }
 

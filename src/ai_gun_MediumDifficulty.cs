@@ -108,7 +108,7 @@ else
 {
 ParticleEmitter emitter = smokeBullet.GetComponent("ParticleEmitter") as ParticleEmitter;
 emitter.localVelocity = Vector3.zero;
-emitter.worldVelocity = transform.rotation.eulerAngles;
+emitter.worldVelocity = transform.forward;
 }
 
 if(useFlash)

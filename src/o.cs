@@ -16,7 +16,7 @@ public class o : MonoBehaviour {
 		RaycastHit hit;
 		if( Physics.Raycast(target.position, -Vector3.up, out hit, legsLength) ){
 			float to_ziemi = hit.distance;
-			target.rigidbody.AddForce(Vector3.up * stabilizerStrength * to_ziemi);
+			target.rigidbody.AddForce(Vector3.up * stabilizerStrength * (legsLength - to_ziemi));
 		}
 	}
 }

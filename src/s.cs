@@ -73,6 +73,7 @@ public class s : MonoBehaviour
     
     public virtual void FinishPainting()
     {
+        if (!paint) return;
         paint = false;
         
         //;stopping the marker and sendinf the call. 

@@ -33,7 +33,7 @@ public class steering : MonoBehaviour
 		if (direction.magnitude > 0.2f)
 		{
 			transform.forward = direction;
-			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(direction), Time.deltaTime * rotateSpeed);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(direction), Time.deltaTime * rotateSpeed);
 			transform.Translate(direction * speed2 * Time.deltaTime, Space.World);
 		}
 	}

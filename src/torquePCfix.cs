@@ -34,12 +34,12 @@ public class torquePCfix : MonoBehaviour {
 		if(Input.GetKeyDown("q")){
 			foreach(Rigidbody rb in parts){
 				HingeJoint hj = (HingeJoint) rb.GetComponent(typeof(HingeJoint));
-				hj.useSpring = true;
+				if(hj) hj.useSpring = true;
 			}
 		}else if(Input.GetKeyUp("q")){
 			foreach(Rigidbody rb in parts){
 				HingeJoint hj = (HingeJoint) rb.GetComponent(typeof(HingeJoint));
-				hj.useSpring = false;
+				if(hj) hj.useSpring = false;
 			}
 		}	
 	}
