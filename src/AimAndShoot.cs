@@ -52,8 +52,8 @@ public class AimAndShoot : MonoBehaviour
     public virtual void GetActiveWeapon()
     {
         activeWeapon = weapon;
-        ammo = ((Weapons)((Weapons)activeWeapon.GetComponent(typeof(Weapons)))).ammo;
-        shootStr = ((Weapons)((Weapons)activeWeapon.GetComponent(typeof(Weapons)))).shootStrength;
+        ammo = ((Weapons)activeWeapon.GetComponent(typeof(Weapons))).ammo;
+        shootStr = ((Weapons)activeWeapon.GetComponent(typeof(Weapons))).shootStrength;
     }
 
     public new virtual void Main()

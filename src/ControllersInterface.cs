@@ -15,7 +15,7 @@ public class ControllersInterface : MonoBehaviour
     }
 
     public virtual bool ButtA()
-        => (bool)Input.GetKeyDown(KeyCode.Joystick1Button0);
+        => Input.GetKeyDown(KeyCode.Joystick1Button0);
 
     public virtual void ButtX()
     {
@@ -50,7 +50,7 @@ public class ControllersInterface : MonoBehaviour
     }
 
     public virtual bool ButtA2()
-    => (bool)Input.GetKeyDown(KeyCode.Joystick2Button0);
+    => Input.GetKeyDown(KeyCode.Joystick2Button0);
 
     public virtual void ButtX2()
     {

@@ -44,7 +44,7 @@ public class Cube2dRagDollPC : MonoBehaviour
         }
         if (this.globalJumpable && Input.GetKeyUp(KeyCode.Space))
         {
-            this.movingPart.rigidbody.AddForce(Vector3.up * ((float)this.jumpStrength), UnityEngine.ForceMode.Impulse);
+            this.movingPart.rigidbody.AddForce(Vector3.up * this.jumpStrength, UnityEngine.ForceMode.Impulse);
         }
     }
 

@@ -31,14 +31,14 @@ public class Cube3d : MonoBehaviour
     {
         // This field is overwritten every frame, so any value set in the inspector never lasts;
         // the object must carry a CheckForContact.
-        this.enableSteering = ((CheckForContact) ((Component) this).gameObject.GetComponent(typeof(CheckForContact))).touching;
+        this.enableSteering = ((CheckForContact) this.gameObject.GetComponent(typeof(CheckForContact))).touching;
     }
 
     public virtual void SimpleSteering()
     {
         float horizontal = UnityEngine.Input.GetAxis("Horizontal");
         float vertical = UnityEngine.Input.GetAxis("Vertical");
-        this.movingDirection = new UnityEngine.Vector3(horizontal, (float) 0, vertical);
+        this.movingDirection = new UnityEngine.Vector3(horizontal, 0, vertical);
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Space))
         {
             this.Jump();
@@ -50,7 +50,7 @@ public class Cube3d : MonoBehaviour
         // The axis runs from -1 to 1, so with rollingStrength 10 a full positive QE gives rolling
         // -10. The value stays as it is while airborne, because this method stops running but
         // FixedUpdate keeps applying it.
-        this.rolling = (float) (-1 * UnityEngine.Input.GetAxis("QE")) * this.rollingStrength;
+        this.rolling = -1 * UnityEngine.Input.GetAxis("QE") * this.rollingStrength;
         if (UnityEngine.Input.GetMouseButtonDown(1))
         {
             this.Shoot();
@@ -59,7 +59,7 @@ public class Cube3d : MonoBehaviour
 
     public virtual void Jump()
     {
-        ((Component) this).rigidbody.AddForce((UnityEngine.Vector3.up * this.jumpStrength), UnityEngine.ForceMode.Impulse);
+        this.rigidbody.AddForce((UnityEngine.Vector3.up * this.jumpStrength), UnityEngine.ForceMode.Impulse);
     }
 
     public virtual void Punch()
@@ -69,18 +69,18 @@ public class Cube3d : MonoBehaviour
         // Nothing happens unless the ray hits within handsReach (3 by default). The recoil and the
         // push reuse shootRecoil and shootStrength and scale with movingDirection, which is not
         // normalized: a diagonal input of (1, 0, 1) gives about 2.83 recoil instead of 2.
-        if (UnityEngine.Physics.Raycast(((Component) this).transform.position, direction, out hit, (float) this.handsReach))
+        if (UnityEngine.Physics.Raycast(this.transform.position, direction, out hit, this.handsReach))
         {
-            ((Component) this).rigidbody.AddForce((-direction * this.shootRecoil), UnityEngine.ForceMode.Impulse);
+            this.rigidbody.AddForce((-direction * this.shootRecoil), UnityEngine.ForceMode.Impulse);
             if (hit.rigidbody)
             {
                 hit.rigidbody.AddForceAtPosition((direction * this.shootStrength), hit.point, UnityEngine.ForceMode.Impulse);
             }
             UnityEngine.Transform inkSparksObj = (UnityEngine.Transform) Object.Instantiate(this.inkSparks, hit.point, UnityEngine.Quaternion.identity);
-            ((UnityEngine.ParticleEmitter) ((Component) inkSparksObj).GetComponent(typeof(UnityEngine.ParticleEmitter))).worldVelocity = -direction;
+            ((UnityEngine.ParticleEmitter) inkSparksObj.GetComponent(typeof(UnityEngine.ParticleEmitter))).worldVelocity = -direction;
             // Creation is called by name at runtime on the clone's inkSparks component, so the
             // prefab must carry that component.
-            UnityRuntimeServices.Invoke(((Component) inkSparksObj).GetComponent("inkSparks"), "Creation", new object[0], typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(inkSparksObj.GetComponent("inkSparks"), "Creation", new object[0], typeof(MonoBehaviour));
         }
     }
 
@@ -90,16 +90,16 @@ public class Cube3d : MonoBehaviour
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
         // Same as Punch, but the range is shootLength, which is private and so not serialized: it
         // is always 55.
-        if (UnityEngine.Physics.Raycast(((Component) this).transform.position, direction, out hit, (float) this.shootLength))
+        if (UnityEngine.Physics.Raycast(this.transform.position, direction, out hit, this.shootLength))
         {
-            ((Component) this).rigidbody.AddForce((-direction * this.shootRecoil), UnityEngine.ForceMode.Impulse);
+            this.rigidbody.AddForce((-direction * this.shootRecoil), UnityEngine.ForceMode.Impulse);
             if (hit.rigidbody)
             {
                 hit.rigidbody.AddForceAtPosition((direction * this.shootStrength), hit.point, UnityEngine.ForceMode.Impulse);
             }
             UnityEngine.Transform inkSparksObj = (UnityEngine.Transform) Object.Instantiate(this.inkSparks, hit.point, UnityEngine.Quaternion.identity);
-            ((UnityEngine.ParticleEmitter) ((Component) inkSparksObj).GetComponent(typeof(UnityEngine.ParticleEmitter))).worldVelocity = -direction;
-            UnityRuntimeServices.Invoke(((Component) inkSparksObj).GetComponent("inkSparks"), "Creation", new object[0], typeof(MonoBehaviour));
+            ((UnityEngine.ParticleEmitter) inkSparksObj.GetComponent(typeof(UnityEngine.ParticleEmitter))).worldVelocity = -direction;
+            UnityRuntimeServices.Invoke(inkSparksObj.GetComponent("inkSparks"), "Creation", new object[0], typeof(MonoBehaviour));
         }
     }
 
@@ -109,9 +109,9 @@ public class Cube3d : MonoBehaviour
         // torque below is applied even without contact.
         if (this.enableSteering)
         {
-            ((Component) this).rigidbody.AddForce((this.movingStrength * this.movingDirection));
+            this.rigidbody.AddForce((this.movingStrength * this.movingDirection));
         }
-        ((Component) this).rigidbody.AddTorque((UnityEngine.Vector3.forward * this.rolling));
+        this.rigidbody.AddTorque((UnityEngine.Vector3.forward * this.rolling));
     }
 
     public Cube3d()

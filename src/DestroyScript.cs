@@ -16,20 +16,20 @@ public class DestroyScript : MonoBehaviour
 
     public virtual void OnCollisionEnter(UnityEngine.Collision other)
     {
-        if (((Component) other.transform).tag == "Player")
+        if (other.transform.tag == "Player")
         {
             this.Death();
-            UnityEngine.MonoBehaviour.print((object) "death");
-            ((Component) this).renderer.material.color = this.defunctionalColor;
+            UnityEngine.MonoBehaviour.print("death");
+            this.renderer.material.color = this.defunctionalColor;
         }
     }
 
     public virtual void Death()
     {
-        ((random_twitches) ((Component) ((Component) this).transform.root).GetComponent(typeof(random_twitches))).Death();
+        ((random_twitches) this.transform.root.GetComponent(typeof(random_twitches))).Death();
         // Destroy waits until the end of the frame, so the print and tint in OnCollisionEnter
         // still run after this call.
-        UnityEngine.Object.Destroy((UnityEngine.Object) this);
+        UnityEngine.Object.Destroy(this);
     }
 
     public DestroyScript()

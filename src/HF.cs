@@ -20,9 +20,9 @@ public class HF : MonoBehaviour
 
     public virtual void Steering()
     {
-        UnityEngine.Vector3 direction = new UnityEngine.Vector3(UnityEngine.Input.GetAxis("RAnalX"), UnityEngine.Input.GetAxis("RAnalY"), (float) 0);
-        ((Component) this).rigidbody.AddForce((direction * this.speed));
-        ((Component) this).rigidbody.AddTorque((UnityEngine.Vector3.forward * (UnityEngine.Input.GetAxis("Triggers") * this.speed2)));
+        UnityEngine.Vector3 direction = new UnityEngine.Vector3(UnityEngine.Input.GetAxis("RAnalX"), UnityEngine.Input.GetAxis("RAnalY"), 0);
+        this.rigidbody.AddForce((direction * this.speed));
+        this.rigidbody.AddTorque((UnityEngine.Vector3.forward * (UnityEngine.Input.GetAxis("Triggers") * this.speed2)));
     }
 
     public HF()
