@@ -78,7 +78,7 @@ public class CharacterMoving : MonoBehaviour
         if (Input.GetButtonDown("RB")) ThrowRaziel();
         if (seat && Input.GetButtonDown("ButtonY")) {
             enableSteering = false;
-            ((Steering)((Steering)seat.GetComponent(typeof(Steering)))).Mount();
+            ((Steering)seat.GetComponent(typeof(Steering))).Mount();
         }
         if (Input.GetButton("ButtonB")) {
         }
@@ -101,13 +101,12 @@ public class CharacterMoving : MonoBehaviour
     public virtual void Punch()
     {
         Vector3 fwd = movingDirection;
-        RaycastHit hit;
-        hit = new RaycastHit();
+        RaycastHit hit = new RaycastHit();
         if (Physics.Raycast(transform.position, fwd, out hit, handsReach)) {
             rigidbody.AddForce(-fwd * shootRecoil, ForceMode.Impulse);
             if (hit.rigidbody) hit.rigidbody.AddForceAtPosition(fwd * shootStrength, hit.point, ForceMode.Impulse);
             Transform sparks = ((Transform)Instantiate(this.inkSparks, hit.point, Quaternion.identity));
-            ((ParticleEmitter)((ParticleEmitter)sparks.GetComponent(typeof(ParticleEmitter)))).worldVelocity = -fwd;
+            ((ParticleEmitter)sparks.GetComponent(typeof(ParticleEmitter))).worldVelocity = -fwd;
             UnityRuntimeServices.Invoke(sparks.GetComponent("inkSparks"), "Creation", new object[] {}, typeof(MonoBehaviour));
         }
     }
@@ -115,13 +114,12 @@ public class CharacterMoving : MonoBehaviour
     public virtual void Shoot()
     {
         Vector3 fwd = movingDirection;
-        RaycastHit hit;
-        hit = new RaycastHit();
+        RaycastHit hit = new RaycastHit();
         if (Physics.Raycast(transform.position, fwd, out hit, shootLength)) {
             rigidbody.AddForce(-fwd * shootRecoil, ForceMode.Impulse);
             if (hit.rigidbody) hit.rigidbody.AddForceAtPosition(fwd * shootStrength, hit.point, ForceMode.Impulse);
             Transform sparks = ((Transform)Instantiate(this.inkSparks, hit.point, Quaternion.identity));
-            ((ParticleEmitter)((ParticleEmitter)sparks.GetComponent(typeof(ParticleEmitter)))).worldVelocity = -fwd;
+            ((ParticleEmitter)sparks.GetComponent(typeof(ParticleEmitter))).worldVelocity = -fwd;
             UnityRuntimeServices.Invoke(sparks.GetComponent("inkSparks"), "Creation", new object[] {}, typeof(MonoBehaviour));
         }
     }
@@ -152,7 +150,7 @@ public class CharacterMoving : MonoBehaviour
         }
         if (collision.transform == seat) {
             enableSteering = true;
-            ((Steering)((Steering)seat.GetComponent(typeof(Steering)))).Dismount();
+            ((Steering)seat.GetComponent(typeof(Steering))).Dismount();
             seat = null;
         }
     }
