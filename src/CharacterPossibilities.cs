@@ -56,19 +56,19 @@ public class CharacterPossibilities : MonoBehaviour
 
 	public virtual void ccMove()
 	{
-		Vector3 vector = new Vector3(Input.GetAxis("Horizontal"), this.jumpValue, Input.GetAxis("Vertical"));
-		vector = vector * this.moveSpeed;
+		Vector3 motion = new Vector3(Input.GetAxis("Horizontal"), this.jumpValue, Input.GetAxis("Vertical"));
+		motion = motion * this.moveSpeed;
 		if (this.jumpValue > 0)
 		{
-			this.jumpValue = (int)((float)this.jumpValue - (float)this.gravity * Time.deltaTime);
+			this.jumpValue = (int)(this.jumpValue - this.gravity * Time.deltaTime);
 		}
 		if (this.simpleMove)
 		{
-			this.contr.SimpleMove(vector);
+			this.contr.SimpleMove(motion);
 		}
 		else
 		{
-			this.contr.Move(vector * Time.deltaTime);
+			this.contr.Move(motion * Time.deltaTime);
 		}
 	}
 
@@ -90,8 +90,7 @@ public class CharacterPossibilities : MonoBehaviour
 
 	public virtual void CheckRoof()
 	{
-		RaycastHit[] array = null;
-		array = Physics.RaycastAll(base.transform.position, Vector3.up);
+		RaycastHit[] hits = Physics.RaycastAll(base.transform.position, Vector3.up);
 		object item;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.renderers);
 		while (enumerator.MoveNext())
@@ -106,10 +105,10 @@ public class CharacterPossibilities : MonoBehaviour
 			UnityRuntimeServices.Update(enumerator, item);
 		}
 		this.renderers.Clear();
-		for (int num = 0; num < array.Length; num++)
+		for (int i = 0; i < hits.Length; i++)
 		{
-			RaycastHit raycastHit = array[num];
-			Renderer renderer = raycastHit.collider.renderer;
+			RaycastHit hit = hits[i];
+			Renderer renderer = hit.collider.renderer;
 			if ((bool)renderer)
 			{
 				this.renderers.Add(renderer);
@@ -125,15 +124,15 @@ public class CharacterPossibilities : MonoBehaviour
 	{
 		MonoBehaviour.print("shooting");
 		this.directionShooting = new Vector3(Input.GetAxis("RAnalX"), 0f, -Input.GetAxis("RAnalY"));
-		RaycastHit raycastHit = default(RaycastHit);
-		if (Physics.Raycast(base.transform.position, this.directionShooting, out raycastHit))
+		RaycastHit hit = default(RaycastHit);
+		if (Physics.Raycast(base.transform.position, this.directionShooting, out hit))
 		{
-			Component component = raycastHit.transform.GetComponent("Shot");
+			Component component = hit.transform.GetComponent("Shot");
 			if ((bool)component)
 			{
 				UnityRuntimeServices.Invoke(component, "Shot", new object[]
 				{
-					raycastHit.point
+					hit.point
 				}, typeof(MonoBehaviour));
 			}
 		}
@@ -144,7 +143,7 @@ public class CharacterPossibilities : MonoBehaviour
 		this.jumpValue = this.jumpStrength;
 		if (this.jumpValue > 0)
 		{
-			this.jumpValue = (int)((float)this.jumpValue - (float)this.gravity * Time.deltaTime);
+			this.jumpValue = (int)(this.jumpValue - this.gravity * Time.deltaTime);
 		}
 	}
 }

@@ -10,17 +10,17 @@ public class CreateMap : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int num = 0;
-		Vector3[] array = this.punkty;
-		int num2 = array.Length;
-		Vector3 vector;
-		Transform transform;
-		while (num < num2)
+		int i = 0;
+		Vector3[] points = this.punkty;
+		int count = points.Length;
+		Vector3 point;
+		Transform tile;
+		while (i < count)
 		{
-			vector = base.transform.TransformPoint(array[num]);
-			transform = (Transform)UnityEngine.Object.Instantiate(this.hex, vector, Quaternion.identity);
-			transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-			num++;
+			point = base.transform.TransformPoint(points[i]);
+			tile = (Transform)UnityEngine.Object.Instantiate(this.hex, point, Quaternion.identity);
+			tile.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+			i++;
 		}
 	}
 }

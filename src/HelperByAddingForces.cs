@@ -59,7 +59,7 @@ public class HelperByAddingForces : MonoBehaviour
         {
             var hit = default(RaycastHit);
             if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100f) &&
-                ((UnityEngine.Object) hit.transform == (UnityEngine.Object) body))
+                (hit.transform == body))
             {
                 xInputStartDrag = Input.mousePosition.x;
                 dragging = true;
@@ -96,13 +96,13 @@ public class HelperByAddingForces : MonoBehaviour
 
     public virtual bool CheckForContact()
     {
-        var flag = false;
+        var touching = false;
         for (var index = 0; index < feet.Length; index++)
         {
-            if (((ContactCheckers) feet[index].GetComponent(typeof (ContactCheckers))).touching) flag = true;
+            if (((ContactCheckers) feet[index].GetComponent(typeof (ContactCheckers))).touching) touching = true;
         }
 
-        return flag;
+        return touching;
     }
 
     public virtual void ShowDrag()
