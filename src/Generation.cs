@@ -40,23 +40,23 @@ public class Generation : MonoBehaviour
 
     public virtual void RandomBonez(int bonezNumber)
     {
-        object o;
-        System.Collections.IEnumerator enumerator15 = UnityRuntimeServices.GetEnumerator(bonezDrawn);
-        while (enumerator15.MoveNext()) {
-            o = enumerator15.Current;
+        object drawn;
+        System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(bonezDrawn);
+        while (enumerator.MoveNext()) {
+            drawn = enumerator.Current;
             {
-                object o23 = UnityRuntimeServices.GetProperty(o, "gameObject");
-                if (!(o23 is UnityEngine.Object)) o23 = RuntimeServices.Coerce(o23, typeof(UnityEngine.Object));
-                Destroy(((UnityEngine.Object)(o23)));
+                object drawnObject = UnityRuntimeServices.GetProperty(drawn, "gameObject");
+                if (!(drawnObject is UnityEngine.Object)) drawnObject = RuntimeServices.Coerce(drawnObject, typeof(UnityEngine.Object));
+                Destroy(((UnityEngine.Object)(drawnObject)));
             }
-            UnityRuntimeServices.Update(enumerator15, o);
+            UnityRuntimeServices.Update(enumerator, drawn);
         }
         bonezDrawn.Clear();
         for (int i = 0; i < howManyRows; i++) {
             for (int j = 0; j < howManyCollumns; j++) {
                 posBone = new Vector3(j * distance, i * distance, 0);
                 for (int yy = 0; yy < bonezNumber; yy++) {
-                    int bonne = UnityEngine.Random.Range(0, Extensions.get_length(bonez));
+                    int bonne = UnityEngine.Random.Range(0, bonez.Length);
                     Vector3 rot = new Vector3(0, 0, UnityEngine.Random.Range(0, 359));
                     Transform cl = ((Transform)Instantiate(bonez[bonne], posBone, Quaternion.Euler(rot)));
                     bonezDrawn.Add(cl);
@@ -67,21 +67,16 @@ public class Generation : MonoBehaviour
                     if (possibleFlip) {
                         float qw = cl.localScale.x * -1;
                         Vector3 iwer = cl.localScale;
-                        float fva17;
-                        Vector3 fva18;
-                        iwer.x = fva17 = qw;
-                        cl.localScale = fva18 = iwer;
+                        iwer.x = qw;
+                        cl.localScale = iwer;
                     }
                 }
             }
         }
         Camera.main.transform.position = posBone / 2;
-        int fva19 = -10;
-        Vector3 o24 = Camera.main.transform.position;
-        float fva20;
-        Vector3 fva21;
-        o24.z = fva20 = fva19;
-        Camera.main.transform.position = fva21 = o24;
+        Vector3 cameraPosition = Camera.main.transform.position;
+        cameraPosition.z = -10;
+        Camera.main.transform.position = cameraPosition;
     }
 
     public new virtual void OnGUI()
