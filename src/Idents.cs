@@ -25,27 +25,27 @@ public class Idents : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        UnityEngine.MonoBehaviour.print((object) "it was created");
+        UnityEngine.MonoBehaviour.print("it was created");
         // Transform.Find with a plain name searches only direct children, so the ragdoll and the
         // ghost must sit directly under this object.
-        this.ragdoll = ((UnityEngine.Transform) RuntimeServices.Invoke(((Component) this).transform, "Find", new object[] {this.nameOfTheRagdoll_in_package}));
+        this.ragdoll = this.transform.Find(this.nameOfTheRagdoll_in_package);
         // cap is the number of ragdoll parts and the length of every pose array, so ident values
         // must run from 0 to cap - 1.
-        this.cap = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.ragdoll, "childCount"));
-        this.ghost = ((UnityEngine.Transform) RuntimeServices.Invoke(((Component) this).transform, "Find", new object[] {this.nameOfTheGhost_in_package}));
+        this.cap = this.ragdoll.childCount;
+        this.ghost = this.transform.Find(this.nameOfTheGhost_in_package);
         this.InternalNonCollider();
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.ragdoll);
         while (enumerator.MoveNext())
         {
             UnityEngine.Transform child = (UnityEngine.Transform) enumerator.Current;
-            int go = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(((Ident) ((Component) child).GetComponent(typeof(Ident))), "identh2j"));
+            int h2jIndex = ((Ident) child.GetComponent(typeof(Ident))).identh2j;
             UnityRuntimeServices.Update(enumerator, child);
             // 30 is Ident's default and marks a part that is left out; any other value must be 0
             // to 9 to fit h2js. A part with identh2j 2 lands in h2js[2], and if two parts share a
             // value the later one in child order stays.
-            if (go != 30)
+            if (h2jIndex != 30)
             {
-                this.h2js[go] = child;
+                this.h2js[h2jIndex] = child;
                 UnityRuntimeServices.Update(enumerator, child);
             }
         }
@@ -80,42 +80,42 @@ public class Idents : MonoBehaviour
         string name_of_head = "head";
         string name_of_TORSO_up = "TORSO_up";
         string name_of_TORSO_low = "TORSO_low";
-        UnityEngine.Transform foot_left = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_foot_left});
-        UnityEngine.Transform foot_right = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_foot_right});
-        UnityEngine.Transform podudzie_left = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_podudzie_left});
-        UnityEngine.Transform podudzie_right = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_podudzie_right});
-        UnityEngine.Transform tigh_left = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_tigh_left});
-        UnityEngine.Transform tigh_right = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_tigh_right});
-        UnityEngine.Transform dlon_left = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_dlon_left});
-        UnityEngine.Transform dlon_right = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_dlon_right});
-        UnityEngine.Transform przedramie_left = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_przedramie_left});
-        UnityEngine.Transform przedramie_right = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_przedramie_right});
-        UnityEngine.Transform biceps_left = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_biceps_left});
-        UnityEngine.Transform biceps_right = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_biceps_right});
-        UnityEngine.Transform head = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_head});
-        UnityEngine.Transform TORSO_up = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_TORSO_up});
-        UnityEngine.Transform TORSO_low = (UnityEngine.Transform) RuntimeServices.Invoke(this.ragdoll, "Find", new object[] {name_of_TORSO_low});
+        UnityEngine.Transform foot_left = this.ragdoll.Find(name_of_foot_left);
+        UnityEngine.Transform foot_right = this.ragdoll.Find(name_of_foot_right);
+        UnityEngine.Transform podudzie_left = this.ragdoll.Find(name_of_podudzie_left);
+        UnityEngine.Transform podudzie_right = this.ragdoll.Find(name_of_podudzie_right);
+        UnityEngine.Transform tigh_left = this.ragdoll.Find(name_of_tigh_left);
+        UnityEngine.Transform tigh_right = this.ragdoll.Find(name_of_tigh_right);
+        UnityEngine.Transform dlon_left = this.ragdoll.Find(name_of_dlon_left);
+        UnityEngine.Transform dlon_right = this.ragdoll.Find(name_of_dlon_right);
+        UnityEngine.Transform przedramie_left = this.ragdoll.Find(name_of_przedramie_left);
+        UnityEngine.Transform przedramie_right = this.ragdoll.Find(name_of_przedramie_right);
+        UnityEngine.Transform biceps_left = this.ragdoll.Find(name_of_biceps_left);
+        UnityEngine.Transform biceps_right = this.ragdoll.Find(name_of_biceps_right);
+        UnityEngine.Transform head = this.ragdoll.Find(name_of_head);
+        UnityEngine.Transform TORSO_up = this.ragdoll.Find(name_of_TORSO_up);
+        UnityEngine.Transform TORSO_low = this.ragdoll.Find(name_of_TORSO_low);
         // Each leg chains foot to podudzie, podudzie to tigh, and tigh to TORSO_low. The
         // podudzie_left and podudzie_right pair also ignores the two lower legs against each
         // other.
-        UnityEngine.Physics.IgnoreCollision(((Component) foot_left).collider, ((Component) podudzie_left).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) tigh_left).collider, ((Component) podudzie_left).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) tigh_left).collider, ((Component) TORSO_low).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) tigh_right).collider, ((Component) TORSO_low).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) tigh_right).collider, ((Component) podudzie_right).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) foot_right).collider, ((Component) podudzie_right).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) podudzie_left).collider, ((Component) podudzie_right).collider);
+        UnityEngine.Physics.IgnoreCollision(foot_left.collider, podudzie_left.collider);
+        UnityEngine.Physics.IgnoreCollision(tigh_left.collider, podudzie_left.collider);
+        UnityEngine.Physics.IgnoreCollision(tigh_left.collider, TORSO_low.collider);
+        UnityEngine.Physics.IgnoreCollision(tigh_right.collider, TORSO_low.collider);
+        UnityEngine.Physics.IgnoreCollision(tigh_right.collider, podudzie_right.collider);
+        UnityEngine.Physics.IgnoreCollision(foot_right.collider, podudzie_right.collider);
+        UnityEngine.Physics.IgnoreCollision(podudzie_left.collider, podudzie_right.collider);
         // For the upper body, TORSO_up ignores TORSO_low, head and both biceps, and each arm
         // chains biceps to przedramie to dlon. Any pair not listed, such as head with a biceps,
         // still collides.
-        UnityEngine.Physics.IgnoreCollision(((Component) TORSO_up).collider, ((Component) TORSO_low).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) TORSO_up).collider, ((Component) head).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) TORSO_up).collider, ((Component) biceps_left).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) przedramie_left).collider, ((Component) biceps_left).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) przedramie_left).collider, ((Component) dlon_left).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) TORSO_up).collider, ((Component) biceps_right).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) przedramie_right).collider, ((Component) biceps_right).collider);
-        UnityEngine.Physics.IgnoreCollision(((Component) przedramie_right).collider, ((Component) dlon_right).collider);
+        UnityEngine.Physics.IgnoreCollision(TORSO_up.collider, TORSO_low.collider);
+        UnityEngine.Physics.IgnoreCollision(TORSO_up.collider, head.collider);
+        UnityEngine.Physics.IgnoreCollision(TORSO_up.collider, biceps_left.collider);
+        UnityEngine.Physics.IgnoreCollision(przedramie_left.collider, biceps_left.collider);
+        UnityEngine.Physics.IgnoreCollision(przedramie_left.collider, dlon_left.collider);
+        UnityEngine.Physics.IgnoreCollision(TORSO_up.collider, biceps_right.collider);
+        UnityEngine.Physics.IgnoreCollision(przedramie_right.collider, biceps_right.collider);
+        UnityEngine.Physics.IgnoreCollision(przedramie_right.collider, dlon_right.collider);
     }
 
     /// <summary>
