@@ -32,7 +32,7 @@ public class KameraFollow : MonoBehaviour
 
     public virtual void Start()
     {
-        this.startingY = ((object)(this.transform.position.y));
+        this.startingY = this.transform.position.y;
     }
 
     public virtual void Update()
@@ -52,15 +52,9 @@ public class KameraFollow : MonoBehaviour
         }
         if (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThan", this.transform.position.y, this.startingY)))
         {
-            object b;
-            Vector3 position;
-            b = this.startingY;
-            position = this.transform.position;
-            float num;
-            position.y = num=(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(b));
-            Vector3 vector;
-            Transform transform = this.transform;
-            transform.position = vector=(position);
+            Vector3 position = this.transform.position;
+            position.y = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(this.startingY);
+            this.transform.position = position;
         }
     }
 
@@ -77,7 +71,7 @@ public class KameraFollow : MonoBehaviour
             {
                 return;
             }
-            this.transform.Translate(direction * ((float)this.speed) * Time.deltaTime, UnityEngine.Space.World);
+            this.transform.Translate(direction * this.speed * Time.deltaTime, UnityEngine.Space.World);
         }
     }
 

@@ -20,26 +20,16 @@ public class OpennClosee : MonoBehaviour
 
     public virtual void Openn()
     {
-        int val = this.opened;
-        JointSpring jj = this.hj.spring;
-        float targetPosition;
-        JointSpring jointSpring = jj;
-        jointSpring.targetPosition = targetPosition=(((float)val));
-        JointSpring joinSpring2;
-        HingeJoint hj = this.hj;
-        hj.spring = joinSpring2=(jointSpring);
+        JointSpring jointSpring = this.hj.spring;
+        jointSpring.targetPosition = this.opened;
+        this.hj.spring = jointSpring;
     }
 
     public virtual void Closee()
     {
-        int val = 0;
-        JointSpring jj = this.hj.spring;
-        float targetPosition;
-        JointSpring jointSpring = jj;
-        jointSpring.targetPosition = targetPosition=(((float)val));
-        JointSpring joinSpring2;
-        HingeJoint hj = this.hj;
-        hj.spring = joinSpring2=(jointSpring);
+        JointSpring jointSpring = this.hj.spring;
+        jointSpring.targetPosition = 0;
+        this.hj.spring = jointSpring;
     }
 
     public virtual void Main()
