@@ -19,17 +19,17 @@ public class Jump : MonoBehaviour
         this.GettingCardinalAngles();
         if ((UnityEngine.Input.GetButtonDown("ButtonA") || UnityEngine.Input.GetMouseButtonDown(0)))
         {
-            ((Component) this).rigidbody.AddForce((this.jumpDirection * this.jumpStrength), UnityEngine.ForceMode.Impulse);
+            this.rigidbody.AddForce((this.jumpDirection * this.jumpStrength), UnityEngine.ForceMode.Impulse);
         }
         this.triggers = UnityEngine.Input.GetAxis("Triggers");
-        ((Component) this).rigidbody.AddTorque((UnityEngine.Vector3.forward * (this.triggers * this.rollStrength)));
+        this.rigidbody.AddTorque((UnityEngine.Vector3.forward * (this.triggers * this.rollStrength)));
         this.ShowingAngles();
     }
 
     public virtual void ShowingAngles()
     {
-        UnityEngine.Debug.DrawRay(((Component) this).transform.position, (this.controllerAngle * (float) 3), UnityEngine.Color.yellow);
-        UnityEngine.Debug.DrawRay(((Component) this).transform.position, (this.jumpDirection * (float) 3), UnityEngine.Color.red);
+        UnityEngine.Debug.DrawRay(this.transform.position, (this.controllerAngle * 3f), UnityEngine.Color.yellow);
+        UnityEngine.Debug.DrawRay(this.transform.position, (this.jumpDirection * 3f), UnityEngine.Color.red);
     }
 
     public virtual void GettingCardinalAngles()
@@ -38,8 +38,8 @@ public class Jump : MonoBehaviour
         float vertical = UnityEngine.Input.GetAxis("LAnalY");
         // Passes the object's depth in front of the camera to ScreenToWorldPoint. The result replaces
         // jumpDirection every frame, so its default of up only holds before the first Update.
-        UnityEngine.Vector3 mousePosition = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, (((Component) this).transform.position.z - UnityEngine.Camera.main.transform.position.z)));
-        UnityEngine.Vector3 shootDir = (mousePosition - ((Component) this).transform.position).normalized;
+        UnityEngine.Vector3 mousePosition = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, (this.transform.position.z - UnityEngine.Camera.main.transform.position.z)));
+        UnityEngine.Vector3 shootDir = (mousePosition - this.transform.position).normalized;
         this.jumpDirection = shootDir;
     }
 
