@@ -84,13 +84,12 @@ public class RoofFadeOut : MonoBehaviour
 
 	public virtual void AllR2()
 	{
-		RaycastHit[] array = null;
-		array = Physics.RaycastAll(base.transform.position, Vector3.up);
+		RaycastHit[] hits = Physics.RaycastAll(base.transform.position, Vector3.up);
 		this.FadeIn1(this.selected);
 		this.selected.Clear();
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < hits.Length; i++)
 		{
-			Renderer renderer = array[i].collider.renderer;
+			Renderer renderer = hits[i].collider.renderer;
 			if ((bool)renderer)
 			{
 				this.selected.Add(renderer);
@@ -172,14 +171,13 @@ public class RoofFadeOut : MonoBehaviour
 
 	public virtual void AllR3()
 	{
-		RaycastHit[] array = null;
-		array = Physics.RaycastAll(base.transform.position, Vector3.up);
+		RaycastHit[] hits = Physics.RaycastAll(base.transform.position, Vector3.up);
 		this.prevSel = new ArrayList(this.selected);
 		this.selected.Clear();
 		int i = 0;
-		while (i < array.Length)
+		while (i < hits.Length)
 		{
-			Renderer renderer = array[i].collider.renderer;
+			Renderer renderer = hits[i].collider.renderer;
 			if ((bool)renderer)
 			{
 				renderer.material.shader = Shader.Find("Transparent/Diffuse");
@@ -205,8 +203,7 @@ public class RoofFadeOut : MonoBehaviour
 
 	public virtual void AllRoofs()
 	{
-		RaycastHit[] array = null;
-		array = Physics.RaycastAll(base.transform.position, Vector3.up);
+		RaycastHit[] hits = Physics.RaycastAll(base.transform.position, Vector3.up);
 		if (this.selected.Count > 0)
 		{
 			MonoBehaviour.print(this.prevSel.Count);
@@ -215,9 +212,9 @@ public class RoofFadeOut : MonoBehaviour
 			this.selected.Clear();
 		}
 		int i = 0;
-		while (i < array.Length)
+		while (i < hits.Length)
 		{
-			Renderer renderer = array[i].collider.renderer;
+			Renderer renderer = hits[i].collider.renderer;
 			if ((bool)renderer)
 			{
 				renderer.material.shader = Shader.Find("Transparent/Diffuse");
@@ -268,22 +265,22 @@ public class RoofFadeOut : MonoBehaviour
 			}
 			else
 			{
-				float num = Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(obj, string.Empty, new object[]
+				float alpha = Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(obj, string.Empty, new object[]
 				{
 					i
 				}), "material"), "color"), "a")), 1.5f, this.fadeDuration * Time.deltaTime);
-				object slice2 = RuntimeServices.GetSlice(obj, string.Empty, new object[]
+				object slice = RuntimeServices.GetSlice(obj, string.Empty, new object[]
 				{
 					i
 				});
-				object material2 = UnityRuntimeServices.GetProperty(slice2, "material");
-				object color = UnityRuntimeServices.GetProperty(material2, "color");
-				RuntimeServices.SetProperty(color, "a", num);
+				object material = UnityRuntimeServices.GetProperty(slice, "material");
+				object color = UnityRuntimeServices.GetProperty(material, "color");
+				RuntimeServices.SetProperty(color, "a", alpha);
 				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 				{
-					new UnityRuntimeServices.MemberValueTypeChange(material2, "color", color),
-					new UnityRuntimeServices.MemberValueTypeChange(slice2, "material", material2),
-					new UnityRuntimeServices.SliceValueTypeChange(obj, i, slice2)
+					new UnityRuntimeServices.MemberValueTypeChange(material, "color", color),
+					new UnityRuntimeServices.MemberValueTypeChange(slice, "material", material),
+					new UnityRuntimeServices.SliceValueTypeChange(obj, i, slice)
 				});
 			}
 		}
@@ -305,7 +302,7 @@ public class RoofFadeOut : MonoBehaviour
 			{
 				continue;
 			}
-			float num = Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(obj, string.Empty, new object[]
+			float alpha = Mathf.Lerp(RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(obj, string.Empty, new object[]
 			{
 				i
 			}), "material"), "color"), "a")), this.targetFadeOut, this.fadeDuration * Time.deltaTime);
@@ -315,7 +312,7 @@ public class RoofFadeOut : MonoBehaviour
 			});
 			object material = UnityRuntimeServices.GetProperty(slice, "material");
 			object color = UnityRuntimeServices.GetProperty(material, "color");
-			RuntimeServices.SetProperty(color, "a", num);
+			RuntimeServices.SetProperty(color, "a", alpha);
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 			{
 				new UnityRuntimeServices.MemberValueTypeChange(material, "color", color),
