@@ -93,9 +93,9 @@ public class Macro : MonoBehaviour
                                 100))
             {
                 //; in case the raycast hits create a new rigidbodyDragger
-                var q = Instantiate(prefabRigidbodyDragger, hit.point, Quaternion.identity) as Transform;
+                var dragger = Instantiate(prefabRigidbodyDragger, hit.point, Quaternion.identity) as Transform;
                 //; give him the most basic attributes
-                (q.GetComponent(typeof(RigidbodyDragger)) as RigidbodyDragger).
+                (dragger.GetComponent(typeof(RigidbodyDragger)) as RigidbodyDragger).
                 GetCreated(hit.point, hit.distance, hit.rigidbody);
                 //; compensate for other rigidbodies movements during input
                 RestoreRB();
@@ -119,10 +119,10 @@ public class Macro : MonoBehaviour
             {
                 //;the paren could have also objects with no rigidbody,
                 //; it means that the trigger returns null, this takes care of it.
-                var i = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
-                if (i)
+                var snapshot = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
+                if (snapshot)
                 {
-                    i.RestoreTr();
+                    snapshot.RestoreTr();
                 }
             }
         }
@@ -153,10 +153,10 @@ public class Macro : MonoBehaviour
     {
         foreach(var x in ultraParent)
         {
-            var i = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
-            if (i)
+            var snapshot = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
+            if (snapshot)
             {
-                i.RestoreRb();
+                snapshot.RestoreRb();
             }
         }
     }
@@ -171,11 +171,11 @@ public class Macro : MonoBehaviour
         RestoreRB();
         foreach(var x in ultraParent)
         {
-            var i = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
-            if (i)
+            var snapshot = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
+            if (snapshot)
             {
                 (x as Transform).rigidbody.isKinematic = false;
-                i.Restoree();
+                snapshot.Restoree();
             }
         }
         
@@ -189,10 +189,10 @@ public class Macro : MonoBehaviour
         //;save all of the transfoms.
         foreach(var x in ultraParent)
         {
-            var i = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
-            if (i)
+            var snapshot = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
+            if (snapshot)
             {
-                i.Savee();
+                snapshot.Savee();
                 //;CheckCShapCheck, ang ang, if state isn't kinemati
                 //; it flips out its state to kinematic
                 (x as Transform).rigidbody.isKinematic = true;

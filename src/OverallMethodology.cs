@@ -48,8 +48,8 @@ public class OverallMethodology : MonoBehaviour
                                     100,
                                     myPlayerMask))
                 {
-                    var q = Instantiate(rigidbodyDragger, hit.point, Quaternion.identity) as Transform;
-                    rigidbodyDraggers.Add(q);
+                    var dragger = Instantiate(rigidbodyDragger, hit.point, Quaternion.identity) as Transform;
+                    rigidbodyDraggers.Add(dragger);
                 }
                 UnfreezeEverything();
             }

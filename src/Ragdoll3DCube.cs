@@ -27,11 +27,11 @@ public class Ragdoll3DCube : MonoBehaviour
     public virtual bool CheckTouching()
     {
         bool any = false;
-        object o;
-        System.Collections.IEnumerator enumerator10 = UnityRuntimeServices.GetEnumerator(transform);
-        while (enumerator10.MoveNext()) {
-            o = enumerator10.Current;
-            if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(o, "GetComponent", new object[] {typeof(ContactCheckers)}), "touching"))) any = true;
+        object child;
+        System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
+        while (enumerator.MoveNext()) {
+            child = enumerator.Current;
+            if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof(ContactCheckers)}), "touching"))) any = true;
         }
         return any;
     }
