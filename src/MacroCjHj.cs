@@ -18,13 +18,13 @@ public class MacroCjHj : MonoBehaviour
 
     public virtual void Start()
     {
-        var i = UnityRuntimeServices.GetEnumerator(ragdollRoot);
-        while (i.MoveNext())
+        var enumerator = UnityRuntimeServices.GetEnumerator(ragdollRoot);
+        while (enumerator.MoveNext())
         {
-            var t = i.Current;
-            UnityRuntimeServices.Invoke(((Component) t).gameObject, "AddComponent", new object[] {"Snapshot"},
+            var child = enumerator.Current;
+            UnityRuntimeServices.Invoke(((Component) child).gameObject, "AddComponent", new object[] {"Snapshot"},
                 typeof (MonoBehaviour));
-            UnityRuntimeServices.Invoke(((Component) t).gameObject, "AddComponent",
+            UnityRuntimeServices.Invoke(((Component) child).gameObject, "AddComponent",
                 new object[] {"TargetRotationCjHj"}, typeof (MonoBehaviour));
         }
     }
@@ -52,57 +52,57 @@ public class MacroCjHj : MonoBehaviour
 
     public virtual void SaveSnapshot()
     {
-        var i = UnityRuntimeServices.GetEnumerator(ragdollRoot);
-        while (i.MoveNext())
+        var enumerator = UnityRuntimeServices.GetEnumerator(ragdollRoot);
+        while (enumerator.MoveNext())
         {
-            var e = i.Current;
-            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(e, "GetComponent", new object[] {typeof (Snapshot)}), "Savee", new object[0],
+            var child = enumerator.Current;
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof (Snapshot)}), "Savee", new object[0],
                 typeof (MonoBehaviour));
         }
     }
 
     public virtual void LoadSnapshot()
     {
-        var i = UnityRuntimeServices.GetEnumerator(ragdollRoot);
-        while (i.MoveNext())
+        var enumerator = UnityRuntimeServices.GetEnumerator(ragdollRoot);
+        while (enumerator.MoveNext())
         {
-            var e = i.Current;
-            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(e, "GetComponent", new object[] {typeof (Snapshot)}), "Restoree", new object[0],
+            var child = enumerator.Current;
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof (Snapshot)}), "Restoree", new object[0],
                 typeof (MonoBehaviour));
         }
     }
 
     public virtual void SavePosition()
     {
-        var i = UnityRuntimeServices.GetEnumerator(ragdollRoot);
-        while (i.MoveNext())
+        var enumerator = UnityRuntimeServices.GetEnumerator(ragdollRoot);
+        while (enumerator.MoveNext())
         {
-            var e = i.Current;
-            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(e, "GetComponent", new object[] {typeof (TargetRotationCjHj)}), "ReadAngle",
+            var child = enumerator.Current;
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof (TargetRotationCjHj)}), "ReadAngle",
                 new object[0], typeof (MonoBehaviour));
         }
     }
 
     public virtual void RestorePosition()
     {
-        var i = UnityRuntimeServices.GetEnumerator(ragdollRoot);
-        while (i.MoveNext())
+        var enumerator = UnityRuntimeServices.GetEnumerator(ragdollRoot);
+        while (enumerator.MoveNext())
         {
-            var e = i.Current;
-            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(e, "GetComponent", new object[] {typeof (TargetRotationCjHj)}), "SetAngle",
+            var child = enumerator.Current;
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof (TargetRotationCjHj)}), "SetAngle",
                 new object[0], typeof (MonoBehaviour));
-            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(e, "GetComponent", new object[] {typeof (TargetRotationCjHj)}), "StrengthOn",
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof (TargetRotationCjHj)}), "StrengthOn",
                 new object[0], typeof (MonoBehaviour));
         }
     }
 
     public virtual void Limp()
     {
-        var i = UnityRuntimeServices.GetEnumerator(ragdollRoot);
-        while (i.MoveNext())
+        var enumerator = UnityRuntimeServices.GetEnumerator(ragdollRoot);
+        while (enumerator.MoveNext())
         {
-            var e = i.Current;
-            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(e, "GetComponent", new object[] {typeof (TargetRotationCjHj)}), "StrengthOff",
+            var child = enumerator.Current;
+            UnityRuntimeServices.Invoke(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof (TargetRotationCjHj)}), "StrengthOff",
                 new object[0], typeof (MonoBehaviour));
         }
     }
