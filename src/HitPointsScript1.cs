@@ -51,13 +51,13 @@ if ((currentDamage <= 0)) {
 {
 MonoBehaviour[] scripts = scriptsToDestroy;
 for (int i = 0, count = scripts.Length; i < count; ++i) {
-MonoBehaviour script = (MonoBehaviour)scripts[i];
+MonoBehaviour script = scripts[i];
 UnityEngine.Object.Destroy(script);
 }
 }
 UnityEngine.Object.Destroy(gunWithScriptToDestroy.GetComponent(gunScriptName));
-if (((bool)((FixedJoint)(gunWithScriptToDestroy.GetComponent(typeof(FixedJoint)))))) {
-UnityEngine.Object.Destroy(((FixedJoint)(gunWithScriptToDestroy.GetComponent(typeof(FixedJoint)))));
+if (((bool)(gunWithScriptToDestroy.GetComponent(typeof(FixedJoint))))) {
+UnityEngine.Object.Destroy(gunWithScriptToDestroy.GetComponent(typeof(FixedJoint)));
 } else {
 Rigidbody guntRigidbody = ((Rigidbody)(gunWithScriptToDestroy.gameObject.AddComponent(typeof(Rigidbody))));
 guntRigidbody.interpolation = RigidbodyInterpolation.Interpolate;

@@ -71,7 +71,7 @@ public class JumpingCube2d : UnityEngine.MonoBehaviour
         this.movingDirection = new UnityEngine.Vector3(inputX, inputY, 0);
         if (UnityEngine.Input.GetButtonUp(this.literalButtonA))
         {
-            this.movingPart.rigidbody.AddForce(this.movingDirection * ((float)this.jumpStrength), UnityEngine.ForceMode.Impulse);
+            this.movingPart.rigidbody.AddForce(this.movingDirection * this.jumpStrength, UnityEngine.ForceMode.Impulse);
         }
     }
 

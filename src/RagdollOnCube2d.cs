@@ -76,7 +76,7 @@ public class RagdollOnCube2d : UnityEngine.MonoBehaviour
         this.movingDirection = new UnityEngine.Vector3(inputX, inputY, 0);
         if (UnityEngine.Input.GetButtonUp(this.literalButtonA))
         {
-            this.movingPart.rigidbody.AddForce(Vector3.up * ((float)this.jumpStrength), UnityEngine.ForceMode.Impulse);
+            this.movingPart.rigidbody.AddForce(Vector3.up * this.jumpStrength, UnityEngine.ForceMode.Impulse);
         }
     }
 
