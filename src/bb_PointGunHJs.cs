@@ -59,14 +59,12 @@ public class bb_PointGunHJs : MonoBehaviour
 
     public virtual void Start()
     {
-        int damper = this.damperr;
-        JointSpring target = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
-        target.damper = damper;
-        ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = target;
-        int damper2 = this.damperr;
-        JointSpring target2 = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
-        target2.damper = damper2;
-        ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = target2;
+        JointSpring armSpring = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
+        armSpring.damper = this.damperr;
+        ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = armSpring;
+        JointSpring elbowSpring = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
+        elbowSpring.damper = this.damperr;
+        ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = elbowSpring;
     }
 
     public virtual void Update()
@@ -75,43 +73,35 @@ public class bb_PointGunHJs : MonoBehaviour
         {
             aim = true;
             this.NoGravtyOn();
-            int strength = this.strength;
-            JointSpring target = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
-            target.spring = strength;
-            ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = target;
-            int strength2 = this.strength;
-            JointSpring target2 = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
-            target2.spring = strength2;
-            ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = target2;
-            int damper = this.damperr;
-            JointSpring target3 = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
-            target3.damper = damper;
-            ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = target3;
-            int damper2 = this.damperr;
-            JointSpring target4 = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
-            target4.damper = damper2;
-            ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = target4;
+            JointSpring armSpring = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
+            armSpring.spring = this.strength;
+            ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = armSpring;
+            JointSpring elbowSpring = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
+            elbowSpring.spring = this.strength;
+            ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = elbowSpring;
+            JointSpring armDamping = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
+            armDamping.damper = this.damperr;
+            ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = armDamping;
+            JointSpring elbowDamping = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
+            elbowDamping.damper = this.damperr;
+            ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = elbowDamping;
         }
         else if (Input.GetMouseButtonUp(1))
         {
             aim = false;
             this.NoGravityOff();
-            int num = 0;
-            JointSpring target5 = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
-            target5.spring = num;
-            ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = target5;
-            int num2 = 0;
-            JointSpring target6 = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
-            target6.spring = num2;
-            ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = target6;
-            int num3 = 0;
-            JointSpring target7 = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
-            target7.damper = num3;
-            ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = target7;
-            int num4 = 0;
-            JointSpring target8 = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
-            target8.damper = num4;
-            ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = target8;
+            JointSpring armSpring = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
+            armSpring.spring = 0;
+            ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = armSpring;
+            JointSpring elbowSpring = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
+            elbowSpring.spring = 0;
+            ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = elbowSpring;
+            JointSpring armDamping = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
+            armDamping.damper = 0;
+            ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = armDamping;
+            JointSpring elbowDamping = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
+            elbowDamping.damper = 0;
+            ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = elbowDamping;
         }
         if (aim)
         {
@@ -136,19 +126,18 @@ public class bb_PointGunHJs : MonoBehaviour
         else
             if (!(inversedMouse.y >= this.punktRamieniowy.y))
                 this.upDownModifier = -1;
-        Debug.DrawRay(this.upperTorso.position, target * (float)3, Color.yellow);
+        Debug.DrawRay(this.upperTorso.position, target * 3f, Color.yellow);
     }
 
     public virtual void IssueOrder()
     {
         int targetPosition = this.targetAngle * this.upDownModifier;
-        JointSpring target = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
-        target.targetPosition = targetPosition;
-        ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = target;
-        int num = 0;
-        JointSpring target2 = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
-        target2.targetPosition = num;
-        ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = target2;
+        JointSpring armSpring = ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring;
+        armSpring.targetPosition = targetPosition;
+        ((HingeJoint)this.ramie.GetComponent(typeof(HingeJoint))).spring = armSpring;
+        JointSpring elbowSpring = ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring;
+        elbowSpring.targetPosition = 0;
+        ((HingeJoint)this.lokec.GetComponent(typeof(HingeJoint))).spring = elbowSpring;
     }
 
     public virtual void Getdata()
