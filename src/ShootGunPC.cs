@@ -101,7 +101,7 @@ public class ShootGunPC : MonoBehaviour
         }
         if (this.impact)
         {
-            this.rigidbody.AddTorque(Vector3.forward * ((float)this.impactShook), ForceMode.Impulse);
+            this.rigidbody.AddTorque(Vector3.forward * this.impactShook, ForceMode.Impulse);
         }
         Transform bullet = ((Transform)(UnityEngine.Object.Instantiate(this.bullet, this.transform.position, this.transform.rotation)));
         UnityRuntimeServices.Invoke(bullet.GetComponent(this.bulletScriptName), "JumpStart", new object[]{ this.transform.TransformDirection(Vector3.forward), this.holder }, typeof(MonoBehaviour));
@@ -119,8 +119,8 @@ public class ShootGunPC : MonoBehaviour
         if (this.useSlug)
         {
             Transform slgg = ((Transform)(UnityEngine.Object.Instantiate(this.slug, this.transform.position, this.transform.rotation)));
-            slgg.rigidbody.AddForce(this.transform.up * ((float)UnityEngine.Random.Range(this.slugEjectStrength / 2, this.slugEjectStrength)), ForceMode.Impulse);
-            slgg.rigidbody.AddTorque(new Vector3(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value) * ((float)this.slugEjectStrength), ForceMode.Impulse);
+            slgg.rigidbody.AddForce(this.transform.up * UnityEngine.Random.Range(this.slugEjectStrength / 2, this.slugEjectStrength), ForceMode.Impulse);
+            slgg.rigidbody.AddTorque(new Vector3(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value) * this.slugEjectStrength, ForceMode.Impulse);
         }
     }
 
@@ -130,8 +130,8 @@ public class ShootGunPC : MonoBehaviour
         if (this.networkView.owner == owner)
         {
             Transform bullet = ((Transform)(UnityEngine.Object.Instantiate(this.bullet, this.transform.position, this.transform.rotation)));
-            ((Bulletismo)bullet.GetComponent(typeof(Bulletismo))).StartCoroutine(((Bulletismo)bullet.GetComponent(typeof(Bulletismo))).JumpStart(((object)(this.transform.TransformDirection(Vector3.forward))), ((object)(this.holder))));
-            UnityEngine.Transform smoke = ((UnityEngine.Transform)(UnityEngine.Object.Instantiate(this.smokeFire, ((UnityEngine.Vector3)(this.transform.position)), ((UnityEngine.Quaternion)(this.transform.rotation)))));
+            ((Bulletismo)bullet.GetComponent(typeof(Bulletismo))).StartCoroutine(((Bulletismo)bullet.GetComponent(typeof(Bulletismo))).JumpStart(this.transform.TransformDirection(Vector3.forward), this.holder));
+            UnityEngine.Transform smoke = ((UnityEngine.Transform)(UnityEngine.Object.Instantiate(this.smokeFire, this.transform.position, this.transform.rotation)));
             ((inkSparks)(smoke.GetComponent(typeof(inkSparks)))).StartCoroutine(((inkSparks)(smoke.GetComponent(typeof(inkSparks)))).Creation());
         }
     }

@@ -34,7 +34,7 @@ public class ShootGunXbox : MonoBehaviour
       }
     if (useSounds)
     {
-      if ((double)Time.timeScale >= 0.2)
+      if (Time.timeScale >= 0.2)
         this.audio.pitch = Mathf.Lerp(this.audio.pitch, 0.8f, 1);
       else
         this.audio.pitch = Mathf.Lerp(this.audio.pitch, 0.4f, 1);
@@ -59,21 +59,21 @@ public class ShootGunXbox : MonoBehaviour
     }
     if (impact)
       this.rigidbody.AddTorque(Vector3.forward * impactShook, ForceMode.Impulse);
-    Transform transform1 = (Transform) Instantiate(bullet, this.transform.position, this.transform.rotation);
-    UnityScript.Lang.UnityRuntimeServices.Invoke(transform1.GetComponent(bulletScriptName), "JumpStart", new object[] { this.transform.TransformDirection(Vector3.forward), holder }, typeof(MonoBehaviour));
-    Transform transform2 = (Transform) Instantiate(smokeFire, this.transform.position, this.transform.rotation);
+    Transform newBullet = (Transform) Instantiate(bullet, this.transform.position, this.transform.rotation);
+    UnityScript.Lang.UnityRuntimeServices.Invoke(newBullet.GetComponent(bulletScriptName), "JumpStart", new object[] { this.transform.TransformDirection(Vector3.forward), holder }, typeof(MonoBehaviour));
+    Transform smoke = (Transform) Instantiate(smokeFire, this.transform.position, this.transform.rotation);
     if (!overrideInkCreatingNeed)
-      ((inkSparks)transform2.GetComponent(typeof(inkSparks))).StartCoroutine(((inkSparks)transform2.GetComponent(typeof(inkSparks))).Creation());
+      ((inkSparks)smoke.GetComponent(typeof(inkSparks))).StartCoroutine(((inkSparks)smoke.GetComponent(typeof(inkSparks))).Creation());
     if (useFlash)
     {
-      Transform transform = (Transform) Instantiate(flashPrefab, this.transform.position - Vector3.forward, Quaternion.identity);
-      ((inkSparks)transform.GetComponent(typeof(inkSparks))).StartCoroutine(((inkSparks)transform.GetComponent(typeof(inkSparks))).Creation());
+      Transform flash = (Transform) Instantiate(flashPrefab, this.transform.position - Vector3.forward, Quaternion.identity);
+      ((inkSparks)flash.GetComponent(typeof(inkSparks))).StartCoroutine(((inkSparks)flash.GetComponent(typeof(inkSparks))).Creation());
     }
     if (useSlug)
     {
-      Transform transform = (Transform) Instantiate(slug, this.transform.position, this.transform.rotation);
-      transform.rigidbody.AddForce(this.transform.up * UnityEngine.Random.Range(slugEjectStrength / 2, slugEjectStrength), ForceMode.Impulse);
-      transform.rigidbody.AddTorque(new Vector3(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value) * slugEjectStrength, ForceMode.Impulse);
+      Transform newSlug = (Transform) Instantiate(slug, this.transform.position, this.transform.rotation);
+      newSlug.rigidbody.AddForce(this.transform.up * UnityEngine.Random.Range(slugEjectStrength / 2, slugEjectStrength), ForceMode.Impulse);
+      newSlug.rigidbody.AddTorque(new Vector3(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value) * slugEjectStrength, ForceMode.Impulse);
     }
   }
   [RPC]
@@ -81,10 +81,10 @@ public class ShootGunXbox : MonoBehaviour
   {
     if (networkView.owner == owner)
     {
-      Transform transform1 = (Transform) Instantiate(bullet, this.transform.position, this.transform.rotation);
-      ((Bulletismo)transform1.GetComponent(typeof(Bulletismo))).StartCoroutine(((Bulletismo)transform1.GetComponent(typeof(Bulletismo))).JumpStart(this.transform.TransformDirection(Vector3.forward) , holder));
-      Transform transform2 = (Transform) Instantiate(smokeFire, this.transform.position, this.transform.rotation);
-      ((inkSparks)transform2.GetComponent(typeof(inkSparks))).StartCoroutine(((inkSparks)transform2.GetComponent(typeof(inkSparks))).Creation());
+      Transform newBullet = (Transform) Instantiate(bullet, this.transform.position, this.transform.rotation);
+      ((Bulletismo)newBullet.GetComponent(typeof(Bulletismo))).StartCoroutine(((Bulletismo)newBullet.GetComponent(typeof(Bulletismo))).JumpStart(this.transform.TransformDirection(Vector3.forward) , holder));
+      Transform smoke = (Transform) Instantiate(smokeFire, this.transform.position, this.transform.rotation);
+      ((inkSparks)smoke.GetComponent(typeof(inkSparks))).StartCoroutine(((inkSparks)smoke.GetComponent(typeof(inkSparks))).Creation());
     }
   }
   public virtual void Main()
