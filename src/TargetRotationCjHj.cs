@@ -30,7 +30,7 @@ public class TargetRotationCjHj : MonoBehaviour
         else if ((bool) (ConfigurableJoint) GetComponent(typeof (ConfigurableJoint)))
         {
             booleanCJ = true;
-            @base = ((Joint) (ConfigurableJoint) GetComponent(typeof (ConfigurableJoint))).connectedBody;
+            @base = ((ConfigurableJoint) GetComponent(typeof (ConfigurableJoint))).connectedBody;
             x1 = ((Rigidbody) @base).rotation.eulerAngles - base.transform.rotation.eulerAngles;
             joint = (ConfigurableJoint) GetComponent(typeof (ConfigurableJoint));
         }
@@ -52,9 +52,8 @@ public class TargetRotationCjHj : MonoBehaviour
             RuntimeServices.SetProperty(joint, "targetRotation", Quaternion.Euler((Vector3) wynik));
         else if (booleanHJ)
         {
-            var angle = wynik;
             var jointSpring = ((HingeJoint) joint).spring;
-            jointSpring.targetPosition = (float) angle;
+            jointSpring.targetPosition = (float) wynik;
             UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
             {
                 new UnityRuntimeServices.MemberValueTypeChange(joint, "spring", jointSpring)
@@ -66,16 +65,14 @@ public class TargetRotationCjHj : MonoBehaviour
     {
         if (booleanCJ)
         {
-            var xStrength = strength;
             var xDrive = ((ConfigurableJoint) joint).angularXDrive;
-            xDrive.positionSpring = xStrength;
+            xDrive.positionSpring = strength;
             UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
             {
                 new UnityRuntimeServices.MemberValueTypeChange(joint, "angularXDrive", xDrive)
             });
-            var yzStrength = strength;
             var yzDrive = ((ConfigurableJoint) joint).angularYZDrive;
-            yzDrive.positionSpring = yzStrength;
+            yzDrive.positionSpring = strength;
             UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
             {
                 new UnityRuntimeServices.MemberValueTypeChange(joint, "angularYZDrive", yzDrive)
@@ -83,9 +80,8 @@ public class TargetRotationCjHj : MonoBehaviour
         }
         else if (booleanHJ)
         {
-            var springStrength = strength;
             var jointSpring = ((HingeJoint) joint).spring;
-            jointSpring.spring = springStrength;
+            jointSpring.spring = strength;
             UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
             {
                 new UnityRuntimeServices.MemberValueTypeChange(joint, "spring", jointSpring)
@@ -97,16 +93,14 @@ public class TargetRotationCjHj : MonoBehaviour
     {
         if (booleanCJ)
         {
-            var xStrength = 0;
             var xDrive = ((ConfigurableJoint) joint).angularXDrive;
-            xDrive.positionSpring = xStrength;
+            xDrive.positionSpring = 0;
             UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
             {
                 new UnityRuntimeServices.MemberValueTypeChange(joint, "angularXDrive", xDrive)
             });
-            var yzStrength = 0;
             var yzDrive = ((ConfigurableJoint) joint).angularYZDrive;
-            yzDrive.positionSpring = yzStrength;
+            yzDrive.positionSpring = 0;
             UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
             {
                 new UnityRuntimeServices.MemberValueTypeChange(joint, "angularYZDrive", yzDrive)
@@ -114,9 +108,8 @@ public class TargetRotationCjHj : MonoBehaviour
         }
         else if (booleanHJ)
         {
-            var springStrength = 0;
             var jointSpring = ((HingeJoint) joint).spring;
-            jointSpring.spring = springStrength;
+            jointSpring.spring = 0;
             UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
             {
                 new UnityRuntimeServices.MemberValueTypeChange(joint, "spring", jointSpring)
