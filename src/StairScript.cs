@@ -28,11 +28,10 @@ public class StairScript : MonoBehaviour
 
 	public virtual void Check(Vector3 direct)
 	{
-		RaycastHit[] array = null;
-		array = Physics.RaycastAll(base.transform.position, direct, float.PositiveInfinity, this.stairLayerMask);
-		for (int i = 0; i < array.Length; i++)
+		RaycastHit[] hits = Physics.RaycastAll(base.transform.position, direct, float.PositiveInfinity, this.stairLayerMask);
+		for (int i = 0; i < hits.Length; i++)
 		{
-			MonoBehaviour.print(array[i].transform.name);
+			MonoBehaviour.print(hits[i].transform.name);
 		}
 		MonoBehaviour.print("done");
 	}

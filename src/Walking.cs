@@ -15,9 +15,9 @@ public class Walking : MonoBehaviour
 
 	public virtual Vector3 GetDirection()
 	{
-		float num = Input.GetAxis("LAnalX");
-		float num2 = Input.GetAxis("LAnalY");
-		return new Vector3(num, 0f, num2);
+		float inputX = Input.GetAxis("LAnalX");
+		float inputY = Input.GetAxis("LAnalY");
+		return new Vector3(inputX, 0f, inputY);
 	}
 
 	public virtual void Start()
@@ -27,9 +27,9 @@ public class Walking : MonoBehaviour
 
 	public virtual void Walk()
 	{
-		Vector3 vector = this.GetDirection();
-		vector *= this.speed;
-		this.controller.Move(vector * Time.deltaTime);
+		Vector3 motion = this.GetDirection();
+		motion *= this.speed;
+		this.controller.Move(motion * Time.deltaTime);
 	}
 
 	public virtual void Update()

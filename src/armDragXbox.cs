@@ -23,9 +23,9 @@ public class armDragXbox : MonoBehaviour
     togglee = true;
     if (Input.GetKeyDown(KeyCode.R))
     {
-      Rigidbody rigidbody = alternativeMovingPart;
+      Rigidbody temp = alternativeMovingPart;
       alternativeMovingPart = movingPart;
-      movingPart = rigidbody;
+      movingPart = temp;
     }
   }
   public virtual void CheckerIfNotTooFar()

@@ -27,8 +27,8 @@ public class b : MonoBehaviour
 		}
 		if (this.solid)
 		{
-			Transform transform = (Transform)UnityEngine.Object.Instantiate(this.inkSparks, hitPlace, Quaternion.identity);
-			UnityRuntimeServices.Invoke(transform.GetComponent("inkSparks"), "Creation", new object[0], typeof(MonoBehaviour));
+			Transform sparks = (Transform)UnityEngine.Object.Instantiate(this.inkSparks, hitPlace, Quaternion.identity);
+			UnityRuntimeServices.Invoke(sparks.GetComponent("inkSparks"), "Creation", new object[0], typeof(MonoBehaviour));
 		}
 	}
 }
