@@ -18,6 +18,6 @@ public class SteeringTest : MonoBehaviour
 	public virtual void Update()
 	{
 		this.dirMovement = new Vector3(Input.GetAxis("Horizontal"), 0f, Input.GetAxis("Vertical"));
-		base.transform.Translate((float)this.speedMovement * Time.deltaTime * this.dirMovement);
+		base.transform.Translate(this.speedMovement * Time.deltaTime * this.dirMovement);
 	}
 }

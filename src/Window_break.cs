@@ -12,7 +12,7 @@ public class Window_break : MonoBehaviour
         Vector3 pos = transform.position;
         MeshCollider colli = (MeshCollider)GetComponent(typeof(MeshCollider));
         Destroy(colli);
-        Transform newSub = substitute[UnityEngine.Random.Range(0, Extensions.get_length(substitute))];
+        Transform newSub = substitute[UnityEngine.Random.Range(0, substitute.Length)];
         Quaternion rotat = Quaternion.Euler(new Vector3(0, 0, UnityEngine.Random.Range(1, 4) * 90));
         Instantiate(newSub, pos, transform.rotation * rotat);
         Destroy(gameObject);

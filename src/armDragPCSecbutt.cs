@@ -60,7 +60,7 @@ public class armDragPCSecbutt : MonoBehaviour
         {
             this.movingPart.AddForce(this.movingStrength * this.movingDirection * this.specialMultiplayer);
             
-            this.calculatedSpecialPoint = ((Transform)this.counterPart.transform).TransformPoint(this.personalSpaceUpTorso);
+            this.calculatedSpecialPoint = this.counterPart.transform.TransformPoint(this.personalSpaceUpTorso);
             this.counterPart.AddForceAtPosition(this.movingStrength * - this.movingDirection * this.specialMultiplayer, this.calculatedSpecialPoint);
         }
     }
