@@ -14,7 +14,7 @@ public class SuperScript_mirrorVelocities : MonoBehaviour
         while (i.MoveNext())
         {
             var t = i.Current;
-            UnityRuntimeServices.Invoke(((Component) t).gameObject, "AddComponent", new object[] {typeof (SaveVelocities)}, typeof (MonoBehaviour));
+            ((Component) t).gameObject.AddComponent(typeof (SaveVelocities));
         }
     }
 

@@ -14,8 +14,7 @@ public class SuperScript_mirrorVelocitiesKinematic : MonoBehaviour
         while (i.MoveNext())
         {
             var t = i.Current;
-            UnityRuntimeServices.Invoke(((Component) t).gameObject, "AddComponent",
-                new object[] {typeof (SaveVelocitiesKinematic)}, typeof (MonoBehaviour));
+            ((Component) t).gameObject.AddComponent(typeof (SaveVelocitiesKinematic));
         }
     }
 
