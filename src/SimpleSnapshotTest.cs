@@ -24,10 +24,10 @@ public class SimpleSnapshotTest : MonoBehaviour
         {
             foreach (var x in ultraParent)
             {
-                var i = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
-                if (i)
+                var snapshot = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
+                if (snapshot)
                 {
-                    i.Savee();
+                    snapshot.Savee();
                 }
             }
         }
@@ -36,10 +36,10 @@ public class SimpleSnapshotTest : MonoBehaviour
         {
             foreach (var x in ultraParent)
             {
-                var i = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
-                if (i)
+                var snapshot = (x as Transform).GetComponent(typeof(Snapshot)) as Snapshot;
+                if (snapshot)
                 {
-                    i.Restoree();
+                    snapshot.Restoree();
                 }
             }
         }

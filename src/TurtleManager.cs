@@ -56,8 +56,8 @@ public class TurtleManager : MonoBehaviour
 
 		// Only childless shells fade: burst strength falls from 1 to 0 over their life, so life
 		// 0.5 of a max of 2 gives 0.25.
-		float x = (cCount <= 0)? life / lifeMax : 1;
-		expMgr.Burst (transform.position, 2, Mathf.Clamp01(x));
+		float strength = (cCount <= 0)? life / lifeMax : 1;
+		expMgr.Burst (transform.position, 2, Mathf.Clamp01(strength));
 	}
 	
 	public virtual void KillMe() 
@@ -66,8 +66,8 @@ public class TurtleManager : MonoBehaviour
 		{
 			for (int i = 0 ; i < cCount ; i++) 
 			{
-				float x = (expMgr.turtleLife + UnityEngine.Random.Range (-expMgr.turtleLifeRndPct, expMgr.turtleLifeRndPct)) * expMgr.turtleLifeMulti;
-				expMgr.SpawnTurtle(transform.position, rigidbody.velocity.normalized, expMgr.turtleDirRndMulti * dirRnd, (int)(cCount * expMgr.turtleCountMulti), rigidbody.velocity.magnitude * rigidbody.mass, ri + 1, x);
+				float childLife = (expMgr.turtleLife + UnityEngine.Random.Range (-expMgr.turtleLifeRndPct, expMgr.turtleLifeRndPct)) * expMgr.turtleLifeMulti;
+				expMgr.SpawnTurtle(transform.position, rigidbody.velocity.normalized, expMgr.turtleDirRndMulti * dirRnd, (int)(cCount * expMgr.turtleCountMulti), rigidbody.velocity.magnitude * rigidbody.mass, ri + 1, childLife);
 			}
 		}
 		
