@@ -86,7 +86,7 @@ public class ShootGunPC : MonoBehaviour
 
     public virtual void Start()
     {
-        if (!((bool)this.GetComponent(typeof(AudioSource))))
+        if (!this.GetComponent(typeof(AudioSource)))
         {
             this.useSounds = false;
         }

@@ -22,12 +22,12 @@ public class TargetRotationCjHj : MonoBehaviour
 
     public virtual void Start()
     {
-        if ((bool) (HingeJoint) GetComponent(typeof (HingeJoint)))
+        if ((bool) GetComponent(typeof (HingeJoint)))
         {
             booleanHJ = true;
             joint = (HingeJoint) GetComponent(typeof (HingeJoint));
         }
-        else if ((bool) (ConfigurableJoint) GetComponent(typeof (ConfigurableJoint)))
+        else if ((bool) GetComponent(typeof (ConfigurableJoint)))
         {
             booleanCJ = true;
             @base = ((ConfigurableJoint) GetComponent(typeof (ConfigurableJoint))).connectedBody;
