@@ -61,7 +61,7 @@ public class bb_chaosCinematics : MonoBehaviour
             float distanceTarget = ((watchedPosition - reposition).magnitude);
             if (distanceTarget < minimalDistanceToMove)
                return;
-            this.transform.Translate(((sideOrHigher * (float)this.speed) * Time.deltaTime), Space.World);
+            this.transform.Translate(((sideOrHigher * this.speed) * Time.deltaTime), Space.World);
         }
     }
 	

@@ -50,13 +50,13 @@ public class g : UnityEngine.MonoBehaviour
         this.grabbedPart = toGrab.rigidbody;
         this.hj = ((UnityEngine.HingeJoint)this.gameObject.AddComponent(typeof(UnityEngine.HingeJoint)));
         this.hj.connectedBody = this.grabbedPart;
-        this.hj.breakForce = ((float)this.bForce);
-        this.hj.breakTorque = ((float)this.bForce);
+        this.hj.breakForce = this.bForce;
+        this.hj.breakTorque = this.bForce;
     }
 
     public virtual void ReleaseGrab()
     {
-        UnityEngine.Object.Destroy(((UnityEngine.Object)(this.hj)));
+        UnityEngine.Object.Destroy(this.hj);
         this.grabbedPart = null;
         this.touchedPart = null;
     }

@@ -21,19 +21,19 @@ public class j : MonoBehaviour
             {
                 object child;
                 IEnumerator enumerator2;
-                child = ((object)(enumerator.Current));
+                child = enumerator.Current;
                 enumerator2 = UnityRuntimeServices.GetEnumerator(UnityRuntimeServices.GetProperty(child, "transform"));
                 UnityRuntimeServices.Update(enumerator, child);
                 while (enumerator2.MoveNext())
                 {
                     object grandChild;
-                    grandChild = ((object)(enumerator2.Current));
+                    grandChild = enumerator2.Current;
                     if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(grandChild, "name"), "TORSO_up"))
                     {
-                        KameraFollow kameraFollow = ((KameraFollow)(((Component)Camera.main).GetComponent(typeof(KameraFollow))));
+                        KameraFollow kameraFollow = ((KameraFollow)(Camera.main.GetComponent(typeof(KameraFollow))));
                         object watched;
                         watched = grandChild;
-                        watched = ((object)(Boo.Lang.Runtime.RuntimeServices.Coerce(watched, typeof(Transform))));
+                        watched = Boo.Lang.Runtime.RuntimeServices.Coerce(watched, typeof(Transform));
                         kameraFollow.watched = ((Transform)watched);
                         UnityRuntimeServices.Update(enumerator2, grandChild);
                     }
@@ -46,22 +46,22 @@ public class j : MonoBehaviour
             while (enumerator.MoveNext())
             {
                 object child;
-                child = ((object)(enumerator.Current));
+                child = enumerator.Current;
                 if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(child, "name"), "Ragdoll 2d PC"))
                 {
                     object ragdollScript;
                     object armDragScript;
                     object torqueScript;
                     ragdollScript = Boo.Lang.Runtime.RuntimeServices.Invoke(child, "GetComponent", new object[]{ typeof(Cube2dRagDollPC) });
-                    ragdollScript = ((object)(Boo.Lang.Runtime.RuntimeServices.Coerce(ragdollScript, typeof(UnityEngine.Object))));
+                    ragdollScript = Boo.Lang.Runtime.RuntimeServices.Coerce(ragdollScript, typeof(UnityEngine.Object));
                     UnityEngine.Object.Destroy(((UnityEngine.Object)ragdollScript));
                     UnityRuntimeServices.Update(enumerator, child);
                     armDragScript = Boo.Lang.Runtime.RuntimeServices.Invoke(child, "GetComponent", new object[]{ typeof(armDragPC) });
-                    armDragScript = ((object)(Boo.Lang.Runtime.RuntimeServices.Coerce(armDragScript, typeof(UnityEngine.Object))));
+                    armDragScript = Boo.Lang.Runtime.RuntimeServices.Coerce(armDragScript, typeof(UnityEngine.Object));
                     UnityEngine.Object.Destroy(((UnityEngine.Object)armDragScript));
                     UnityRuntimeServices.Update(enumerator, child);
                     torqueScript = Boo.Lang.Runtime.RuntimeServices.Invoke(child, "GetComponent", new object[]{ typeof(torquePC) });
-                    torqueScript = ((object)(Boo.Lang.Runtime.RuntimeServices.Coerce(torqueScript, typeof(UnityEngine.Object))));
+                    torqueScript = Boo.Lang.Runtime.RuntimeServices.Coerce(torqueScript, typeof(UnityEngine.Object));
                     UnityEngine.Object.Destroy(((UnityEngine.Object)torqueScript));
                     UnityRuntimeServices.Update(enumerator, child);
                 }

@@ -39,15 +39,15 @@ public class playerCharInitDestr : MonoBehaviour
             else if (Network.peerType == NetworkPeerType.Client)
             {
                 GUILayout.Label("Connection status: Client!");
-                GUILayout.Label(Boo.Lang.Runtime.RuntimeServices.op_Addition("Ping to server: ", ((object)Network.GetAveragePing(Network.connections[0]))));
+                GUILayout.Label(Boo.Lang.Runtime.RuntimeServices.op_Addition("Ping to server: ", Network.GetAveragePing(Network.connections[0])));
             }
             else if (Network.peerType == NetworkPeerType.Server)
             {
                 GUILayout.Label("Connection status: Server!");
-                GUILayout.Label(Boo.Lang.Runtime.RuntimeServices.op_Addition("Connections: ", ((object)(((System.Array)(Network.connections)).Length))));
-                if (((System.Array)(Network.connections)).Length >= 1)
+                GUILayout.Label(Boo.Lang.Runtime.RuntimeServices.op_Addition("Connections: ", Network.connections.Length));
+                if (Network.connections.Length >= 1)
                 {
-                    GUILayout.Label(Boo.Lang.Runtime.RuntimeServices.op_Addition("Ping to first player: ", ((object)Network.GetAveragePing(Network.connections[0]))));
+                    GUILayout.Label(Boo.Lang.Runtime.RuntimeServices.op_Addition("Ping to first player: ", Network.GetAveragePing(Network.connections[0])));
                 }
             }
             if (GUILayout.Button("Disconnect"))

@@ -17,15 +17,15 @@ public class shooter : MonoBehaviour
 
     public virtual void Update()
     {
-        UnityEngine.Vector3 mousePosition = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, (float) 10));
-        ((Component) this).transform.LookAt(mousePosition);
+        UnityEngine.Vector3 mousePosition = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, 10f));
+        this.transform.LookAt(mousePosition);
         // The direction is normalized, so the launch impulse is always strengthShoot (100)
         // whatever the cursor distance; the bullet prefab needs a Rigidbody.
-        UnityEngine.Vector3 shootDir = (mousePosition - ((Component) this).transform.position).normalized;
+        UnityEngine.Vector3 shootDir = (mousePosition - this.transform.position).normalized;
         if (UnityEngine.Input.GetMouseButtonDown(0))
         {
-            UnityEngine.Transform bulletObj = (UnityEngine.Transform) Object.Instantiate(this.bullet, ((Component) this).transform.position, ((Component) this).transform.rotation);
-            ((Component) bulletObj).rigidbody.AddForce((shootDir * this.strengthShoot), UnityEngine.ForceMode.Impulse);
+            UnityEngine.Transform bulletObj = (UnityEngine.Transform) Object.Instantiate(this.bullet, this.transform.position, this.transform.rotation);
+            bulletObj.rigidbody.AddForce((shootDir * this.strengthShoot), UnityEngine.ForceMode.Impulse);
         }
     }
 

@@ -15,7 +15,7 @@ public class stabilizer : MonoBehaviour
     public float nextDelay;
     public virtual void Start()
     {
-        this.hingeJointt = (UnityEngine.HingeJoint) ((Component) this).GetComponent(typeof(UnityEngine.HingeJoint));
+        this.hingeJointt = (UnityEngine.HingeJoint) this.GetComponent(typeof(UnityEngine.HingeJoint));
     }
 
     public virtual void Main()

@@ -54,7 +54,7 @@ object modif
 {
 Rigidbody[] bodies = parts;
 for (int i = 0, count = bodies.Length; i < count; ++i) {
-Rigidbody body = (Rigidbody)bodies[i];
+Rigidbody body = bodies[i];
 body.AddTorque((Vector3)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", (Vector3.forward * impulsiveStrength), modif), ForceMode.Impulse);
 }
 }
