@@ -16,12 +16,12 @@ public class c : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Vector3 lhs = Input.GetAxis("Horizontal") * Camera.main.transform.right * Time.deltaTime * this.speed;
-		Vector3 rhs = Input.GetAxis("Vertical") * Camera.main.transform.forward * Time.deltaTime * this.speed;
+		Vector3 sideways = Input.GetAxis("Horizontal") * Camera.main.transform.right * Time.deltaTime * this.speed;
+		Vector3 forwards = Input.GetAxis("Vertical") * Camera.main.transform.forward * Time.deltaTime * this.speed;
 		if (Input.GetKeyUp("space"))
 		{
 			this.rigidbody.AddRelativeForce(base.transform.up * this.jumpForce, ForceMode.Impulse);
 		}
-		base.transform.Translate(rhs + lhs, Space.World);
+		base.transform.Translate(forwards + sideways, Space.World);
 	}
 }

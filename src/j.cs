@@ -20,14 +20,14 @@ public class j : MonoBehaviour
             while (enumerator.MoveNext())
             {
                 object child;
-                IEnumerator enumerator2;
+                IEnumerator grandChildEnumerator;
                 child = enumerator.Current;
-                enumerator2 = UnityRuntimeServices.GetEnumerator(UnityRuntimeServices.GetProperty(child, "transform"));
+                grandChildEnumerator = UnityRuntimeServices.GetEnumerator(UnityRuntimeServices.GetProperty(child, "transform"));
                 UnityRuntimeServices.Update(enumerator, child);
-                while (enumerator2.MoveNext())
+                while (grandChildEnumerator.MoveNext())
                 {
                     object grandChild;
-                    grandChild = enumerator2.Current;
+                    grandChild = grandChildEnumerator.Current;
                     if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(grandChild, "name"), "TORSO_up"))
                     {
                         KameraFollow kameraFollow = ((KameraFollow)(Camera.main.GetComponent(typeof(KameraFollow))));
@@ -35,7 +35,7 @@ public class j : MonoBehaviour
                         watched = grandChild;
                         watched = Boo.Lang.Runtime.RuntimeServices.Coerce(watched, typeof(Transform));
                         kameraFollow.watched = ((Transform)watched);
-                        UnityRuntimeServices.Update(enumerator2, grandChild);
+                        UnityRuntimeServices.Update(grandChildEnumerator, grandChild);
                     }
                 }
             }

@@ -28,13 +28,13 @@ public class steering : MonoBehaviour
 		Vector3 direction = Direction();
 		// A trigger axis of -1 to 1 scales speed from half to one and a half times. For example,
 		// speed 10 with trigger 1 gives 15.
-		float speed2 = speed + Input.GetAxis("Triggers")*speed/2;
+		float boostedSpeed = speed + Input.GetAxis("Triggers")*speed/2;
 		// Stick deflections of 0.2 or less are ignored.
 		if (direction.magnitude > 0.2f)
 		{
 			transform.forward = direction;
 			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(direction), Time.deltaTime * rotateSpeed);
-			transform.Translate(direction * speed2 * Time.deltaTime, Space.World);
+			transform.Translate(direction * boostedSpeed * Time.deltaTime, Space.World);
 		}
 	}
 }
