@@ -36,8 +36,7 @@ public class hingeJointDroneScript : MonoBehaviour
   }
   public virtual void AssignHJTargetPosFromAngles()
   {
-    float targetAngle;
-    targetAngle = anglesDirectionDifference;
+    float targetAngle = anglesDirectionDifference;
     var springSettings = hj.spring;
     springSettings.targetPosition = targetAngle;
     hj.spring = springSettings;

@@ -52,9 +52,8 @@ object modif
 )
 {
 {
-Rigidbody[] bodies = parts;
-for (int i = 0, count = bodies.Length; i < count; ++i) {
-Rigidbody body = bodies[i];
+for (int i = 0, count = parts.Length; i < count; ++i) {
+Rigidbody body = parts[i];
 body.AddTorque((Vector3)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", (Vector3.forward * impulsiveStrength), modif), ForceMode.Impulse);
 }
 }
