@@ -57,7 +57,7 @@ public class Cube2dRagDollPC : MonoBehaviour
         {
             object iter;
             object byScript;
-            iter = ((object)(enumerator.Current));
+            iter = enumerator.Current;
             byScript = UnityRuntimeServices.Invoke(iter, "GetComponent", new object[]{ typeof(Contact) }, typeof(MonoBehaviour));
             UnityRuntimeServices.Update(enumerator, iter);
             if (Boo.Lang.Runtime.RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(byScript, "touching")))

@@ -52,7 +52,7 @@ public class Cube2dRagDollXbox : MonoBehaviour
         while (e.MoveNext())
         {
             object i = e.Current;
-            object contactInstance = UnityScript.Lang.UnityRuntimeServices.Invoke(i, "GetComponent", ((object[])(new object[]{typeof(Contact)})), typeof(MonoBehaviour));
+            object contactInstance = UnityScript.Lang.UnityRuntimeServices.Invoke(i, "GetComponent", new object[]{typeof(Contact)}, typeof(MonoBehaviour));
             if (RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.GetProperty(contactInstance, "touching")))
                 enableSteering = true;
             if (RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.GetProperty(contactInstance, "jumpable")))

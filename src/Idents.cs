@@ -161,20 +161,20 @@ public class Idents : MonoBehaviour
             object child = enumerator.Current;
             int identIndex = RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof(Ident)}), "ident"));
             UnityRuntimeServices.Update(enumerator, child);
-            RuntimeServices.SetProperty(child, "position", (object) this.TR_pos[identIndex]);
+            RuntimeServices.SetProperty(child, "position", this.TR_pos[identIndex]);
             UnityRuntimeServices.Update(enumerator, child);
-            RuntimeServices.SetProperty(child, "rotation", (object) this.TR_rot[identIndex]);
+            RuntimeServices.SetProperty(child, "rotation", this.TR_rot[identIndex]);
             UnityRuntimeServices.Update(enumerator, child);
             if ((RuntimeServices.ToBool(RuntimeServices.GetProperty(child, "rigidbody"))))
             {
                 UnityEngine.Vector3 velocity = this.vel[identIndex];
                 object body = RuntimeServices.GetProperty(child, "rigidbody");
-                RuntimeServices.SetProperty(body, "velocity", (object) velocity);
+                RuntimeServices.SetProperty(body, "velocity", velocity);
                 UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] {new UnityRuntimeServices.MemberValueTypeChange(child, "rigidbody", body)});
                 UnityRuntimeServices.Update(enumerator, child);
                 UnityEngine.Vector3 angularVelocity = this.angVel[identIndex];
                 object angularBody = RuntimeServices.GetProperty(child, "rigidbody");
-                RuntimeServices.SetProperty(angularBody, "angularVelocity", (object) angularVelocity);
+                RuntimeServices.SetProperty(angularBody, "angularVelocity", angularVelocity);
                 UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] {new UnityRuntimeServices.MemberValueTypeChange(child, "rigidbody", angularBody)});
                 UnityRuntimeServices.Update(enumerator, child);
             }
@@ -197,9 +197,9 @@ public class Idents : MonoBehaviour
             object child = enumerator.Current;
             object identValue = RuntimeServices.GetProperty(RuntimeServices.Invoke(child, "GetComponent", new object[] {typeof(Ident)}), "ident");
             UnityRuntimeServices.Update(enumerator, child);
-            RuntimeServices.SetProperty(child, "position", (object) this.TR_pos[RuntimeServices.UnboxInt32(identValue)]);
+            RuntimeServices.SetProperty(child, "position", this.TR_pos[RuntimeServices.UnboxInt32(identValue)]);
             UnityRuntimeServices.Update(enumerator, child);
-            RuntimeServices.SetProperty(child, "rotation", (object) this.TR_rot[RuntimeServices.UnboxInt32(identValue)]);
+            RuntimeServices.SetProperty(child, "rotation", this.TR_rot[RuntimeServices.UnboxInt32(identValue)]);
             UnityRuntimeServices.Update(enumerator, child);
         }
     }

@@ -19,7 +19,7 @@ t = Boo.Lang.Runtime.RuntimeServices.Coerce(t, typeof(Transform));
 }
 Transform it = ((Transform)(t));
 it.parent = null;
-UnityRuntimeServices.Update(enumerator, ((object)(it)));
+UnityRuntimeServices.Update(enumerator, it);
 }
 }
 }

@@ -60,7 +60,7 @@ public class RagdollOnCube2d : UnityEngine.MonoBehaviour
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.transform);
         while (enumerator.MoveNext())
         {
-            object iter = ((object)(enumerator.Current));
+            object iter = enumerator.Current;
             if (Boo.Lang.Runtime.RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.Invoke(iter, "GetComponent", new object[]{ typeof(Contact) }), "touching")))
             {
                 return true;
